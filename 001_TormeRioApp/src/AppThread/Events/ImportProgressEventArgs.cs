@@ -1,0 +1,25 @@
+#region Using namespace
+
+using System;
+
+#endregion Using namespace
+
+namespace TormeRio.App.AppThread.Events
+{
+    /// <summary>
+    /// Reports import progress as a count of processed rows.
+    /// </summary>
+    public class ImportProgressEventArgs : EventArgs
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="rowProcessedCount">rowProcessedCount</param>
+        public ImportProgressEventArgs(int rowProcessedCount)
+        {
+            this.processedRowId = rowProcessedCount;
+        }
+
+        public Int32 processedRowId { get; }
+    }
+}

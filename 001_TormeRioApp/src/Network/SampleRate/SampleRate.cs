@@ -1,0 +1,102 @@
+using System;
+using System.Configuration;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using LoggerApp;
+
+namespace TormeRio.App.Network.SampleRate
+{
+    /// <summary>
+    /// Provides the SampleRates.
+    /// </summary>
+    public class SampleRate : ISampleRate
+    {
+        public SampleRate(){}
+
+        /// <summary>
+        /// Reads comma-separated integers from the appSettings keys "Hours" and "MinutesorSeconds".
+        /// The "Minutes" and "Seconds" keys point to the same collection instance.
+        /// </summary>
+        public Dictionary<string, ObservableCollection<int>> LoadSampleRates()
+        {
+            var sampleRateValues = new Dictionary<string, ObservableCollection<int>>();
+
+            var minutesCollection = new ObservableCollection<int>();
+            var secondsCollection = new ObservableCollection<int>();
+            var hoursCollection = new ObservableCollection<int>();
+            string[] hx;
+            string[] mx;
+
+            // These reads sit outside the try block, so a missing key throws to the caller instead
+            // of being logged. Split never returns null, and it returns at least one element.
+            hx = ConfigurationManager.AppSettings["Hours"].ToString().Split(',');
+            mx = ConfigurationManager.AppSettings["MinutesorSeconds"].ToString().Split(',');
+
+            // A value that does not parse stops filling and is logged. Entries already added stay
+            // in the collections, and only the keys added before the failure are returned.
+            try
+            {
+                if (hx != null)
+                {
+                    if (hx.Length > 0)
+                    {
+                        foreach (var hours in hx)
+                        {
+                            hoursCollection.Add(Convert.ToInt32(hours));
+                        }
+                        sampleRateValues.Add("Hours", hoursCollection);
+                    }
+                }
+
+                if (mx != null)
+                {
+                    if (mx.Length > 0)
+                    {
+                        foreach (var minutes in mx)
+                        {
+                            // minutesCollection is filled here but never placed into the result.
+                            minutesCollection.Add(Convert.ToInt32(minutes));
+                            secondsCollection.Add(Convert.ToInt32(minutes));
+                        }
+                        sampleRateValues.Add("Minutes", secondsCollection);
+                        sampleRateValues.Add("Seconds", secondsCollection);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Logging.LogMessages(this, e.Message, LoggerApp.Logging.LogMessageType.ERROR);
+            }
+            return sampleRateValues;
+        }
+
+
+        /// <summary>
+        /// Returns the raw comma-separated entries of "SampleRateType" without trimming, so spaces
+        /// after commas stay in the values.
+        /// </summary>
+        public ObservableCollection<string> LoadSampleRateType()
+        {
+            ObservableCollection<string> sampleRateTypeCollection = new ObservableCollection<string>();
+            string[] st = ConfigurationManager.AppSettings["SampleRateType"].ToString().Split(',');
+            try
+            {
+                if (st != null)
+                {
+                    if (st.Length > 0)
+                    {
+                        foreach (var srt in st)
+                        {
+                            sampleRateTypeCollection.Add(srt);
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Logging.LogMessages(this, e.Message, LoggerApp.Logging.LogMessageType.ERROR);
+            }
+            return sampleRateTypeCollection;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using TormeRio.App.Model;
+using TormeRio.App.Network.Alarm;
+using TormeRio.Common.Common;
+using System;
+
+namespace TormeRio.App.ViewModel
+{
+    
+    public class AlarmViewModel:ViewModelBase
+    {
+        /// <summary>
+        /// With a null source, the limits keep the defaults of a new AlarmModel.
+        /// </summary>
+        public AlarmViewModel(IAlarm objAlarms)
+        {
+            if (objAlarms != null)
+            {
+                objAlarm.HighAlarm = objAlarms.LoadHighAlarmValue();
+                objAlarm.LowAlarm = objAlarms.LoadLowAlarmValue();
+                objAlarm.ListOfEllipseSize = objAlarms.LoadEllipseDimension();
+            }
+        }
+
+        AlarmModel objAlarm = new AlarmModel();
+        public AlarmModel AlarmDataModel
+        {
+            get
+            {
+                return objAlarm;
+            }
+            set
+            {
+                objAlarm = value;
+                OnPropertyChanged("AlarmDataModel");
+            }
+        }
+
+        /// <summary>
+        /// The low limit is checked first, so a value below the low limit is reported as Lower even
+        /// when the limits are inverted. Values equal to either limit count as Normal.
+        /// </summary>
+        public AlarmLimit isAboveLimit(Double chartValue)
+        {
+            AlarmLimit isAlarm = AlarmLimit.Normal;
+            if (chartValue < objAlarm.LowAlarm)
+            {               
+                isAlarm = AlarmLimit.Lower;
+            }
+            else if (chartValue > objAlarm.HighAlarm)
+            {               
+                isAlarm = AlarmLimit.Upper;
+            }
+            return isAlarm;
+        }
+    }
+}
