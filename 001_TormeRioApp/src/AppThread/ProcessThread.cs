@@ -107,7 +107,7 @@ namespace TormeRio.App.AppThread
                 {
                     if (receivedRawData == null)
                     {
-                        Logging.LogMessages(this, TormeRio.App.Properties.Resources.InitializeQueue, Logging.LogMessageType.Error);
+                        Logging.LogMessages(this, TormeRio.App.Properties.Resources.InitializeQueue, Logging.LogMessageType.ErrorType);
                         receivedRawData = new ConcurrentQueue<string>();
                     }
                     else
@@ -148,12 +148,12 @@ namespace TormeRio.App.AppThread
                 }
                 catch (ArgumentNullException argumentNull)
                 {
-                    Logging.LogMessages(this, argumentNull.Message, Logging.LogMessageType.Exception);
+                    Logging.LogMessages(this, argumentNull.Message, Logging.LogMessageType.ErrorType);
                 }
 
                 catch (Exception exception)
                 {
-                    Logging.LogMessages(this, exception.Message, Logging.LogMessageType.Exception);
+                    Logging.LogMessages(this, exception.Message, Logging.LogMessageType.ErrorType);
                 }
             }
         }
@@ -164,7 +164,7 @@ namespace TormeRio.App.AppThread
         /// <param name="data">Data to be parsed</param>
         private void UpdateQueue(string data)
         {
-            Logging.LogMessages(this, data, Logging.LogMessageType.Info);
+            Logging.LogMessages(this, data, Logging.LogMessageType.InformationType);
             // A new set is closed either when a channel id repeats or when every id of the last
             // set has come in again. For example, with last keys {1,2,3}, getting 1,2,3 closes the
             // set on 3; getting 1,2,1 closes {1,2} on the second 1.
@@ -191,7 +191,7 @@ namespace TormeRio.App.AppThread
                     // Handlers get every completed set, even when it is not stored, and they run
                     // on the worker thread.
                     RaiseDataProcessedEvent(new DataReceivedEventArgs(CurrentChannelData));
-                    Logging.LogMessages(this, "Data Processed", Logging.LogMessageType.Info);
+                    Logging.LogMessages(this, "Data Processed", Logging.LogMessageType.InformationType);
                     CurrentChannelData = new SortedDictionary<int, ChannelData>();
                 }
 
@@ -318,7 +318,7 @@ namespace TormeRio.App.AppThread
                 }
                 catch (ThreadStateException exception)
                 {
-                    Logging.LogMessages(this, Resources.ThreadAbort + exception.Message, Logging.LogMessageType.Error);
+                    Logging.LogMessages(this, Resources.ThreadAbort + exception.Message, Logging.LogMessageType.ErrorType);
                 }
             }
         }

@@ -3,12 +3,14 @@ using TormeRio.App.Converter;
 using TormeRio.App.Converter.Events;
 using TormeRio.App.Data;
 using TormeRio.App.DataLoggerApp;
+using TormeRio.App.EmailNotification;
 using TormeRio.App.Interface;
 using TormeRio.App.Model;
 using TormeRio.App.Network;
 using TormeRio.App.Network.Alarm;
 using TormeRio.App.Network.SampleRate;
 using TormeRio.App.Properties;
+using TormeRio.App.ViewModel;
 using LoggerApp;
 using System;
 using System.Collections.Concurrent;
@@ -113,7 +115,7 @@ namespace TormeRio.App.AppThread
                 }
                 catch (ThreadStateException ex)
                 {
-                    Logging.LogMessages(this, Resources.ThreadAbort + ex.Message, Logging.LogMessageType.ERROR);
+                    Logging.LogMessages(this, Resources.ThreadAbort + ex.Message, Logging.LogMessageType.ErrorType);
                 }
             }
         }
@@ -132,7 +134,7 @@ namespace TormeRio.App.AppThread
             ProcessChannelQueue(timerDateTime);
             if (IdentifyNoDataAndPromptUser(timerDateTime))
             {
-                Logging.LogMessages(this, Resources.WaitTimeErrorMessage, Logging.LogMessageType.INFORMATION);
+                Logging.LogMessages(this, Resources.WaitTimeErrorMessage, Logging.LogMessageType.InformationType);
             }
         }
 
@@ -234,7 +236,7 @@ namespace TormeRio.App.AppThread
             }
             else
             {
-                Logging.LogMessages(this, Resources.TimerError1, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, Resources.TimerError1, Logging.LogMessageType.ErrorType);
             }
         }
 
@@ -265,7 +267,7 @@ namespace TormeRio.App.AppThread
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.FATAL);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
 
@@ -367,7 +369,7 @@ namespace TormeRio.App.AppThread
                     }
                     catch (Exception ex)
                     {
-                        Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                        Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
                     }
                     for (int i = 0; i < coreCount; i++)
                     {
@@ -381,11 +383,11 @@ namespace TormeRio.App.AppThread
                         }
                         catch (ArgumentException ex)
                         {
-                            Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                            Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
                         }
                         catch (Exception ex)
                         {
-                            Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                            Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
                         }
                     }
                 }
@@ -413,7 +415,7 @@ namespace TormeRio.App.AppThread
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
 
@@ -449,7 +451,7 @@ namespace TormeRio.App.AppThread
                         && requiredChannelData.First() != null
                         && requiredChannelData.First().Equals(dataGridData))
                     {
-                        Logging.LogMessages(this, Resources.IgnoreData + dataGridData.ToString(), Logging.LogMessageType.ERROR);
+                        Logging.LogMessages(this, Resources.IgnoreData + dataGridData.ToString(), Logging.LogMessageType.ErrorType);
                     }
                     else
                     {
@@ -466,6 +468,12 @@ namespace TormeRio.App.AppThread
                         if (DeviceStatus.IMPORT != CurrentStatus)
                         {
                             RaiseDataLoggerEvent(new Events.DataLoggerEventArgs(dataGridData));
+                            // Each reading recorded beyond its limits is handed on as an e-mail alert.
+                            foreach (ChannelData channel in dataProcessed.GetData.Values.Where(c => c.AlarmValue != AlarmLimit.Normal))
+                            {
+                                MainViewModel.Instance.SendNotification(new AlarmNotificationMessage(channel.ChannelID, channel.Value, channel.Unit, dataProcessed.GetDateTime,
+                                    channel.AlarmValue == AlarmLimit.Upper ? NotificationType.HighAlarm : NotificationType.LowAlarm));
+                            }
                         }
                         else
                         {
@@ -478,7 +486,7 @@ namespace TormeRio.App.AppThread
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
 
@@ -509,7 +517,7 @@ namespace TormeRio.App.AppThread
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
 
@@ -538,7 +546,7 @@ namespace TormeRio.App.AppThread
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
 

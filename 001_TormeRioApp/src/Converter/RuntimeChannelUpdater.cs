@@ -75,7 +75,7 @@ namespace TormeRio.App.Converter
             }
             catch (Exception)
             {
-                LoggerApp.Logging.LogMessages(this, Resources.RunTimeChannelIdentifierError1, LoggerApp.Logging.LogMessageType.ERROR);
+                LoggerApp.Logging.LogMessages(this, Resources.RunTimeChannelIdentifierError1, LoggerApp.Logging.LogMessageType.ErrorType);
             }
             return result;
         }

@@ -88,6 +88,7 @@ namespace TormeRio.App.Model
                 HeightandWidthofEllipse = selectedEllipseSizeIndex == 0 ? 4 : selectedEllipseSizeIndex == 1 ? 7 : 10;
                 // Keeps the chosen size in user settings so it is there on the next start.
                 Properties.Settings.Default.EllipseSize = HeightandWidthofEllipse;
+                App.DefaultEllipse = HeightandWidthofEllipse;
                 Properties.Settings.Default.Save();
             }
             else

@@ -85,7 +85,7 @@ namespace TormeRio.App.Model
                     if (!Double.TryParse(dataValue, out value))
                     {
                         Logging.LogMessages(this, string.Format("Error while converting value : {0} to chart value"
-                            , dataValue), Logging.LogMessageType.ERROR);
+                            , dataValue), Logging.LogMessageType.ErrorType);
                     }
                 }
                 return value;

@@ -142,7 +142,7 @@ namespace TormeRio.App.Model
             catch (Exception ex)
             {
                 // Any failure is logged at INFO level and is not rethrown.
-                Logging.LogMessages("Chart series model", ex.Message, Logging.LogMessageType.INFO);
+                Logging.LogMessages("Chart series model", ex.Message, Logging.LogMessageType.InformationType);
             }
         }
 

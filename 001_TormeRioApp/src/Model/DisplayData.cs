@@ -135,7 +135,7 @@ namespace TormeRio.App.Model
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
             return true;
         }
@@ -162,7 +162,7 @@ namespace TormeRio.App.Model
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
             return sb.ToString();
         }

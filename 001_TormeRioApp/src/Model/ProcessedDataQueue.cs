@@ -91,7 +91,7 @@ namespace TormeRio.App.Model
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.Error);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
                 fResult = new Tuple<bool, DateTime, SortedDictionary<int, ChannelData>>(false, DateTime.Now, null);
             }
 
@@ -120,7 +120,7 @@ namespace TormeRio.App.Model
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.Error);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
                 return new Tuple<bool, DateTime, SortedDictionary<int, ChannelData>>(false, DateTime.Now, null);
             }
         }
@@ -147,7 +147,7 @@ namespace TormeRio.App.Model
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.Error);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
                 fResult = false;
             }
 
@@ -171,7 +171,7 @@ namespace TormeRio.App.Model
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.Error);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
     }

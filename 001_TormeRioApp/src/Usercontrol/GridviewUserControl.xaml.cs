@@ -23,7 +23,7 @@ namespace TormeRio.App.Usercontrol
             try
             {
                 // Printing errors are not rethrown; the status bar shows ErrorPrinting instead.
-                PrintGridExtensions.PrintPreview(GridView);
+                PrintExtensions.PrintPreviewGrid(GridView);
             }
             catch (Exception)
             {

@@ -294,7 +294,7 @@ namespace TormeRio.App.ViewModel
             else
             {
                 Isstartimage = false;
-                Logging.LogMessages(this, Resources.StartComPortError1, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, Resources.StartComPortError1, Logging.LogMessageType.ErrorType);
             }
         }
         /// <summary>
@@ -315,7 +315,7 @@ namespace TormeRio.App.ViewModel
             else
             {
                 Isstartimage = true;
-                Logging.LogMessages(this, Resources.StopComPortError1, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, Resources.StopComPortError1, Logging.LogMessageType.ErrorType);
             }
         }
         /// <summary>
@@ -335,7 +335,7 @@ namespace TormeRio.App.ViewModel
             else
             {
                 Isstartimage = true;
-                Logging.LogMessages(this, Resources.PauseComPortError1, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, Resources.PauseComPortError1, Logging.LogMessageType.ErrorType);
             }
         }
         /// <summary>
@@ -353,7 +353,7 @@ namespace TormeRio.App.ViewModel
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
         /// <summary>
@@ -369,7 +369,7 @@ namespace TormeRio.App.ViewModel
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
         /// <summary>
@@ -391,7 +391,7 @@ namespace TormeRio.App.ViewModel
             }
             catch (Exception ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
 
@@ -421,7 +421,7 @@ namespace TormeRio.App.ViewModel
             }
             else
             {
-                Logging.LogMessages(this, Properties.Resources.ComPortInterfaceNotAvaiable, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, Properties.Resources.ComPortInterfaceNotAvaiable, Logging.LogMessageType.ErrorType);
             }
         }
         /// <summary>

@@ -1,4 +1,3 @@
-using TormeRio.App.Helper;
 using TormeRio.App.Model;
 using TormeRio.App.Network.Alarm;
 using TormeRio.App.Network.Strategy;
@@ -9,7 +8,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using TormeRio.App.AppThread.Events;
-using Configuration = TormeRio.App.Model.Configuration;
 
 namespace TormeRio.App.ViewModel
 {
@@ -75,7 +73,7 @@ namespace TormeRio.App.ViewModel
             }
             catch (Exception ex)
             {
-                Logging.LogMessages("UpdateAlarmLimit", ex.Message + LastChannelData.Count(), Logging.LogMessageType.DEBUG);
+                Logging.LogMessages("UpdateAlarmLimit", ex.Message + LastChannelData.Count(), Logging.LogMessageType.Debug);
             }
         }
 

@@ -43,6 +43,7 @@ namespace TormeRio.App.ViewModel
         {
             promptMode = false;
             this.alarmValidator = alarmValidator;
+            AlarmVM = new AlarmViewModel(new Network.Alarm.Alarm());
             Export += new EventHandler(ExportToGUI);
             WaitTimeHandler += WaitTimeOver;
             // The chart data uses the same validator the base class received, so chart alarms and

@@ -1,5 +1,8 @@
 using TormeRio.App.EmailNotification;
+using TormeRio.App.EmailNotification.Notifier;
+using TormeRio.App.Interface;
 using TormeRio.App.Properties;
+using TormeRio.App.Usercontrol;
 using TormeRio.Common.Common;
 using TormeRio.Common.LoggingConstants;
 using LoggerApp;
@@ -33,6 +36,7 @@ namespace TormeRio.App.ViewModel
         private ObservableCollection<string> lstStausbarMessages;
         private NotificationScheduler notificationScheduler;
         private RelayCommand alarmSettingCommand;
+        private RelayCommand emailSettingCommand;
         private bool isAlarmButtonEnabled;
         #endregion
 
@@ -59,6 +63,7 @@ namespace TormeRio.App.ViewModel
             screenLeft = GetScreenLeft();
             screenTop = GetScreenTop();
             lstStausbarMessages = new ObservableCollection<string>();
+            notificationScheduler = new NotificationScheduler(new EmailNotificationSetting(ConfigureEmailSetting()), new SmtpEmailNotification());
         }
         #endregion
         #region Methods
@@ -70,6 +75,21 @@ namespace TormeRio.App.ViewModel
         private void NotificationDataSavedEvent(object sender, EventArgs e)
         {
             notificationScheduler?.Refresh();
+        }
+
+        /// <summary>
+        /// Opens the e-mail settings dialog over the settings file; a save refreshes the
+        /// scheduler and closes the dialog.
+        /// </summary>
+        /// <param name="obj">The object.</param>
+        private void EmailSettingEvent(object obj)
+        {
+            string fileName = ConfigureEmailSetting();
+            NotificationViewModel notificationVM = new NotificationViewModel(new JsonNotifyHelper(fileName), fileName);
+            EmailConfiguration emailConfiguration = new EmailConfiguration { DataContext = notificationVM, Owner = Application.Current.MainWindow };
+            notificationVM.DataSavedEvent += NotificationDataSavedEvent;
+            notificationVM.DataSavedEvent += (sender, e) => emailConfiguration.Close();
+            emailConfiguration.ShowDialog();
         }
         #endregion Methods
         #region Properties
@@ -136,6 +156,17 @@ namespace TormeRio.App.ViewModel
             }
         }
 
+        /// <summary>
+        /// Gets the command that opens the e-mail settings dialog.
+        /// </summary>
+        public RelayCommand EmailSettingCommand
+        {
+            get
+            {
+                return emailSettingCommand ?? (emailSettingCommand = new RelayCommand(EmailSettingEvent));
+            }
+        }
+
         private void HelpCommandEvent(object obj)
         {
             // Process.Start opens the file with the program associated with its extension. Close
@@ -152,7 +183,7 @@ namespace TormeRio.App.ViewModel
             {
                 // Failures such as a missing file or no associated viewer are logged at Info level
                 // and not shown to the user.
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.Info);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.InformationType);
             }
         }
 

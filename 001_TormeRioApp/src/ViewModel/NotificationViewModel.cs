@@ -160,7 +160,7 @@ namespace TormeRio.App.ViewModel
             }
             catch (JsonReaderException ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.Error);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
 

@@ -53,7 +53,7 @@ namespace TormeRio.App.Network.COMPort
             }
             catch (Exception e)
             {
-                Logging.LogMessages(this, e.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, e.Message, Logging.LogMessageType.ErrorType);
                 getComPorts();
             }
         }

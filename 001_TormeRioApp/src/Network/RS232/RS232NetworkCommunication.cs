@@ -109,7 +109,7 @@ namespace TormeRio.App.Network.RS232
                 if (string.IsNullOrEmpty(com_port))
                 {
                     proceed = false;
-                    Logging.LogMessages(this, Resources.ComPortError, Logging.LogMessageType.WARNING);
+                    Logging.LogMessages(this, Resources.ComPortError, Logging.LogMessageType.WarningType);
                 }
                 // Spaces are stripped because the listed names carry an inserted space, as in "COM
                 // 3". The assignment also strips them from com_port.
@@ -139,7 +139,7 @@ namespace TormeRio.App.Network.RS232
             }
             catch (Exception e)
             {
-                Logging.LogMessages(this, e.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, e.Message, Logging.LogMessageType.ErrorType);
             }
           }
         /// <summary>
@@ -192,7 +192,7 @@ namespace TormeRio.App.Network.RS232
                 // no strategy is set.
                 if (this.network_strategy == null)
                 {
-                    Logging.LogMessages(this, Resources.StrategyNullMessage, Logging.LogMessageType.WARNING);
+                    Logging.LogMessages(this, Resources.StrategyNullMessage, Logging.LogMessageType.WarningType);
                     return;
                 }
                 this.network_strategy.ReceivedData(data);
@@ -206,7 +206,7 @@ namespace TormeRio.App.Network.RS232
         /// <param name="e">The <see cref="SerialErrorReceivedEventArgs"/> instance containing the event data.</param>
         private void ErrorReceivedHandler(object sender, SerialErrorReceivedEventArgs e)
         {
-            Logging.LogMessages(this, e.ToString(), Logging.LogMessageType.WARNING);
+            Logging.LogMessages(this, e.ToString(), Logging.LogMessageType.WarningType);
         }
         /// <summary>
         /// Connects to the given com port.

@@ -65,7 +65,7 @@ namespace TormeRio.App.Network.SampleRate
             }
             catch (Exception e)
             {
-                Logging.LogMessages(this, e.Message, LoggerApp.Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, e.Message, LoggerApp.Logging.LogMessageType.ErrorType);
             }
             return sampleRateValues;
         }
@@ -94,7 +94,7 @@ namespace TormeRio.App.Network.SampleRate
             }
             catch (Exception e)
             {
-                Logging.LogMessages(this, e.Message, LoggerApp.Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, e.Message, LoggerApp.Logging.LogMessageType.ErrorType);
             }
             return sampleRateTypeCollection;
         }

@@ -72,7 +72,7 @@ namespace TormeRio.App.Configuration.User.Adapter
             }
             catch (JsonReaderException ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
                 // A corrupt file is overwritten with defaults. Values already set on userconfig by
                 // the failed read are replaced by the defaults below.
                 CreateJson();
@@ -106,7 +106,7 @@ namespace TormeRio.App.Configuration.User.Adapter
             }
             catch (IOException ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
         }
 
@@ -139,7 +139,7 @@ namespace TormeRio.App.Configuration.User.Adapter
             }
             catch (IOException ex)
             {
-                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ERROR);
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }
             return result; ;
         }
