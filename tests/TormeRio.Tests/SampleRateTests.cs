@@ -1,5 +1,7 @@
 using System;
-using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using TormeRio.App.Network.SampleRate;
 using Xunit;
 
@@ -23,29 +25,38 @@ namespace TormeRio.Tests
             Assert.Equal(new[] { 1, 2, 5, 10, 15, 20, 30, 45 }, rates["Seconds"]);
         }
 
+        /// <summary>
+        /// ConfigurationManager reads its file once per application domain (Mono's RefreshSection
+        /// does nothing), so the malformed copy of the shipped config is read in a new domain.
+        /// </summary>
         [Fact]
         public void MalformedValueKeepsOnlyTheListsReadBeforeIt()
         {
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
-            KeyValueConfigurationElement setting = config.AppSettings.Settings["MinutesorSeconds"];
-            string shipped = setting.Value;
-            setting.Value = "1,2,five,10";
-            config.Save();
-            ConfigurationManager.RefreshSection("appSettings");
+            string malformed = Path.Combine(Path.GetTempPath(), "SampleRateTests" + Guid.NewGuid().ToString("N") + ".config");
+            XDocument config = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+            config.Descendants("add").Single(add => (string)add.Attribute("key") == "MinutesorSeconds").SetAttributeValue("value", "1,2,five,10");
+            config.Save(malformed);
+            AppDomain domain = AppDomain.CreateDomain("MalformedSampleRate", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = malformed });
             try
             {
-                var rates = new SampleRate().LoadSampleRates();
+                domain.DoCallBack(LoadSampleRatesIntoDomainData);
 
-                Assert.Equal(new[] { "Hours" }, rates.Keys);
-                Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 8, 12, 24 }, rates["Hours"]);
+                Assert.Equal(new[] { "Hours" }, (string[])domain.GetData("keys"));
+                Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 8, 12, 24 }, (int[])domain.GetData("hours"));
             }
             finally
             {
-                setting.Value = shipped;
-                config.Save();
-                ConfigurationManager.RefreshSection("appSettings");
+                AppDomain.Unload(domain);
+                File.Delete(malformed);
             }
+        }
+
+        private static void LoadSampleRatesIntoDomainData()
+        {
+            var rates = new SampleRate().LoadSampleRates();
+            AppDomain.CurrentDomain.SetData("keys", rates.Keys.ToArray());
+            AppDomain.CurrentDomain.SetData("hours", rates["Hours"].ToArray());
         }
     }
 }
