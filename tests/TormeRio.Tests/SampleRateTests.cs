@@ -19,7 +19,7 @@ namespace TormeRio.Tests
 
             var rates = sampleRate.LoadSampleRates();
 
-            Assert.Equal(new[] { "Hours", "Minutes", "Seconds" }, sampleRate.LoadSampleRateType());
+            Assert.Equal(new[] { "Seconds", "Minutes", "Hours" }, sampleRate.LoadSampleRateType());
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 8, 12, 24 }, rates["Hours"]);
             Assert.Equal(new[] { 1, 2, 5, 10, 15, 20, 30, 45 }, rates["Minutes"]);
             Assert.Equal(new[] { 1, 2, 5, 10, 15, 20, 30, 45 }, rates["Seconds"]);

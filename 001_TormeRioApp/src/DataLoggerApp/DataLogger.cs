@@ -4,8 +4,10 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using LoggerApp;
 using TormeRio.App.AppThread.Events;
+using TormeRio.App.ExportandImportFile;
 using TormeRio.Common.Constants;
 using TormeRio.Common.LoggingConstants;
 
@@ -45,8 +47,8 @@ namespace TormeRio.App.DataLoggerApp
         }
 
         /// <summary>
-        /// Appends the row's cells, comma separated; the header holds the column names with their
-        /// line breaks written as spaces.
+        /// Appends the row's cells in the format that Save writes and Import reads; the header
+        /// holds the column names.
         /// </summary>
         private void WriteRow(object sender, DataLoggerEventArgs e)
         {
@@ -58,9 +60,9 @@ namespace TormeRio.App.DataLoggerApp
                     Directory.CreateDirectory(Path.GetDirectoryName(currentFileName));
                     if (!File.Exists(currentFileName))
                     {
-                        File.AppendAllText(currentFileName, string.Join(",", columns.Select(column => column.Replace("\n", DisplayConstants.spaceChar))) + Environment.NewLine);
+                        File.AppendAllText(currentFileName, ExportFile.ToLine(columns), Encoding.UTF8);
                     }
-                    File.AppendAllText(currentFileName, string.Join(",", columns.Select(column => Convert.ToString(e.GetData[column], CultureInfo.InvariantCulture))) + Environment.NewLine);
+                    File.AppendAllText(currentFileName, ExportFile.ToLine(columns.Select(column => Convert.ToString(e.GetData[column], CultureInfo.InvariantCulture))), Encoding.UTF8);
                 }
             }
             catch (Exception ex)

@@ -45,7 +45,10 @@ namespace TormeRio.App.ExportandImportFile
             }
         }
 
-        private static string ToLine(IEnumerable<string> fields)
+        /// <summary>
+        /// One line of fields, quoted where needed, ending with CR LF.
+        /// </summary>
+        internal static string ToLine(IEnumerable<string> fields)
         {
             return string.Join(",", fields.Select(field => field.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0
                 ? field
