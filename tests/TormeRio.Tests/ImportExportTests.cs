@@ -72,9 +72,11 @@ namespace TormeRio.Tests
             var older = Row(1, first, timeFormat, "", (1, "24.6", "⁰C"), (2, "---", "---"));
             older["Ch3\nValue"] = "";
             older["Ch3\nUnit"] = "";
+            older["Ch4\nValue"] = "";
+            older["Ch4\nUnit"] = "";
             var rows = new ObservableCollection<DisplayData>
             {
-                Row(2, second, timeFormat, "Ch1 Upper, Ch3 Lower", (1, "105.5", "⁰C"), (2, "1013", "\"hPa\""), (3, "-4.25", "%RH")),
+                Row(2, second, timeFormat, "Ch1 Upper, Ch3 Lower", (1, "105.5", "⁰C"), (2, "1013", "\"hPa\""), (3, "-4.25", "%RH"), (4, "", "Lux")),
                 older
             };
 
@@ -83,7 +85,8 @@ namespace TormeRio.Tests
 
             Assert.Equal(new[] { first, second }, imported.Select(row => row.GetDateTime));
             AssertChannels(imported[0], (1, "24.6", "⁰C"), (2, "---", "---"));
-            AssertChannels(imported[1], (1, "105.5", "⁰C"), (2, "1013", "\"hPa\""), (3, "-4.25", "%RH"));
+            // The blank reading (the meter's "????") comes back with its unit and an empty value.
+            AssertChannels(imported[1], (1, "105.5", "⁰C"), (2, "1013", "\"hPa\""), (3, "-4.25", "%RH"), (4, "", "Lux"));
         }
 
         [Fact]

@@ -118,7 +118,7 @@ namespace TormeRio.Tests
         [Theory]
         [InlineData(new[] { 12, 11 }, false, true)]
         [InlineData(new[] { 12, 12 }, false, false)]
-        [InlineData(new[] { 11, 12, 11 }, false, true)]
+        [InlineData(new[] { 12, 11, 11 }, false, false)]
         [InlineData(new[] { 12, 3 }, true, false)]
         public void IgnoreFinderSkipsPartialSets(int[] channelCounts, bool reinitializeBeforeLast, bool lastIgnored)
         {

@@ -601,6 +601,9 @@ namespace TormeRio.App.AppThread
                 // being emptied, then started again.
                 StopTimer();
                 requiredChannelData.Clear();
+                // Rows after a clear may have other columns, so they go to a new log file with
+                // its own header.
+                objDataLogger.CreateNewFilename();
                 ChannelDataChangeIdentifier.Reinitialize();
                 CurrentDataIgnoreFinder.Reinitialize();
                 base.ClearChannelObjects();

@@ -21,9 +21,10 @@ namespace TormeRio.App.Converter
 
         /// <summary>
         /// "Ch&lt;n&gt;\nValue" and "Ch&lt;n&gt;\nUnit" cells go to channel n; blank cells (the padding of
-        /// channels that appeared later) give no reading. The time comes from the "Date" and "Time"
-        /// columns or from one "Date Time" column, in the 12- or 24-hour clock. A row whose time
-        /// cannot be read is logged and gives an empty channel set.
+        /// channels that appeared later) give no reading, but a unit beside an empty value cell gives the
+        /// blank reading. The time comes from the "Date" and "Time" columns or from one "Date Time"
+        /// column, in the 12- or 24-hour clock. A row whose time cannot be read is logged and gives an
+        /// empty channel set.
         /// </summary>
         public ImportDataProcessed ConvertColumns(DataRow row, DataColumnCollection columns)
         {
@@ -52,7 +53,7 @@ namespace TormeRio.App.Converter
                         && channelUpdater.IdentifierChannel(name, out int channelId))
                     {
                         if (!channels.TryGetValue(channelId, out ChannelData channel))
-                            channels.Add(channelId, channel = new ChannelData { ChannelID = channelId });
+                            channels.Add(channelId, channel = new ChannelData { ChannelID = channelId, Value = ParserConstants.BlankValue });
                         if (name.EndsWith(DisplayConstants.ChannelUnitDisplay, StringComparison.Ordinal))
                             channel.Unit = cell;
                         else

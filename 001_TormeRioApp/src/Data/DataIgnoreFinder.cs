@@ -4,27 +4,24 @@ using TormeRio.App.Model;
 namespace TormeRio.App.Data
 {
     /// <summary>
-    /// Tells partial channel sets apart: a set with fewer channels than the largest set seen since
-    /// the last Reinitialize is not turned into a row.
+    /// Tells partial channel sets apart: a set with fewer channels than the set just before it is
+    /// not turned into a row, so a channel that stops for good costs one row.
     /// </summary>
     public class DataIgnoreFinder
     {
-        private int mostChannels;
+        private int previousChannels;
         private readonly object countLock = new object();
 
         /// <summary>
-        /// True for a partial set; otherwise the set's channel count becomes the one to match.
+        /// True for a partial set; either way the set's channel count becomes the one to match.
         /// </summary>
         public bool CanBeIgnored(SortedDictionary<int, ChannelData> channelSet)
         {
             lock (countLock)
             {
-                if (channelSet.Count < mostChannels)
-                {
-                    return true;
-                }
-                mostChannels = channelSet.Count;
-                return false;
+                bool partial = channelSet.Count < previousChannels;
+                previousChannels = channelSet.Count;
+                return partial;
             }
         }
 
@@ -35,7 +32,7 @@ namespace TormeRio.App.Data
         {
             lock (countLock)
             {
-                mostChannels = 0;
+                previousChannels = 0;
             }
         }
     }

@@ -137,6 +137,7 @@ namespace TormeRio.App.ViewModel
         private void ClearContent(object sender, EventArgs e)
         {
             DataVM.clearChannelData();
+            DataStreamVM.Clear();
         }
         /// <summary>
         /// Event raised during import data view clear button click
@@ -216,8 +217,8 @@ namespace TormeRio.App.ViewModel
             AlarmLimit alarmLimit = AlarmLimit.Normal;
             AlarmSettingsModel settingsModel = new AlarmSettingsModel();
             
-            //Check for special cases
-            if(value.Contains("S") || value.Contains("L") || value.Contains("F") || value.Contains("C") || value.Contains("---"))
+            //Check for special cases, the blank reading first
+            if(string.IsNullOrEmpty(value) || value.Contains("S") || value.Contains("L") || value.Contains("F") || value.Contains("C") || value.Contains("---"))
             {
                 alarmLimit = AlarmLimit.Normal;
             }
