@@ -89,6 +89,9 @@ namespace TormeRio.App.Model
                 // Keeps the chosen size in user settings so it is there on the next start.
                 Properties.Settings.Default.EllipseSize = HeightandWidthofEllipse;
                 App.DefaultEllipse = HeightandWidthofEllipse;
+                // Channels with no limits of their own are marked against these.
+                App.HighAlarm = highAlarm;
+                App.LowAlarm = lowAlarm;
                 Properties.Settings.Default.Save();
             }
             else

@@ -494,6 +494,9 @@ namespace TormeRio.App.ViewModel
                 }
             }
             SelectedComPortIndex = dataindex;
+            // The selected entry follows the index, so both bindings of the port list agree.
+            if (dataindex < listOfPorts.Count)
+                ComPortSelected = listOfPorts[dataindex];
         }
         // https://learn.microsoft.com/en-us/dotnet/standard/events/how-to-publish-events-that-conform-to-net-framework-guidelines
         public delegate bool? ImportEventHandler(object sender, EventArgs e);
