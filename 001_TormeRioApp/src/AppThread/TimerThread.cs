@@ -289,7 +289,6 @@ namespace TormeRio.App.AppThread
                 {
                     ClearChannelObjects();
                 }));
-                objDataLogger.CreateNewFilename();
                 GC.Collect();
             }
         }
