@@ -21,10 +21,9 @@ namespace TormeRio.Common
             {
                 /// <summary>
                 /// NOUNIT has the value zero, so it is what default(Unit) and any uninitialised
-                /// Unit field hold. Its label is the same text as the label on ms, so a lookup from
-                /// label back to unit cannot tell these two apart.
+                /// Unit field hold. Its label is empty: the reading has no unit.
                 /// </summary>
-                [System.ComponentModel.Description("m/S")]
+                [System.ComponentModel.Description("")]
                 NOUNIT = 0,
                 /// <summary>
                 /// These labels use the superscript zero character rather than a degree sign. The
@@ -49,9 +48,6 @@ namespace TormeRio.Common
                 O2PERCENT = 6,
                 [System.ComponentModel.Description("mg/L")]
                 mgL = 7,
-                /// <summary>
-                /// This label is the same as the one on NOUNIT.
-                /// </summary>
                 [System.ComponentModel.Description("m/S")]
                 ms = 8,
                 knot = 9,
@@ -114,7 +110,7 @@ namespace TormeRio.Common
                 kW = 48,
                 [System.ComponentModel.Description("mV (AC)")]
                 ACmV = 49,
-                [System.ComponentModel.Description("V (AC))")]
+                [System.ComponentModel.Description("V (AC)")]
                 ACV = 50,
                 [System.ComponentModel.Description("uA (AC)")]
                 ACuA = 51,

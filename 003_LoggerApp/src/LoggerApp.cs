@@ -232,23 +232,19 @@ namespace LoggerApp
             try
             {
 
-                // The first call only creates the file and drops its message; messages are written
-                // only once the file exists.
+                // The first call creates the file, then every call writes its message.
                 if (!(System.IO.File.Exists(LoggingConstants.SampleRateLogTraceFileName)))
                 {
                     file_strm = System.IO.File.Create(LoggingConstants.SampleRateLogTraceFileName);
                     file_strm.Close();
                 }
-                else
-                {
-                    // A file-lock clash with the log4net appender writing to the same file ends up
-                    // in the catch below.
-                    file_strm = new System.IO.FileStream(string.Format("{0}", LoggingConstants.SampleRateLogTraceFileName), System.IO.FileMode.Append, System.IO.FileAccess.Write);
-                    System.IO.StreamWriter str_wtr = new System.IO.StreamWriter(file_strm);
-                    str_wtr.WriteLine("Message Logged At:" + System.DateTime.Now + " Data is : " + strMessage);
-                    str_wtr.Close();
-                    file_strm.Close();
-                }
+                // A file-lock clash with the log4net appender writing to the same file ends up
+                // in the catch below.
+                file_strm = new System.IO.FileStream(string.Format("{0}", LoggingConstants.SampleRateLogTraceFileName), System.IO.FileMode.Append, System.IO.FileAccess.Write);
+                System.IO.StreamWriter str_wtr = new System.IO.StreamWriter(file_strm);
+                str_wtr.WriteLine("Message Logged At:" + System.DateTime.Now + " Data is : " + strMessage);
+                str_wtr.Close();
+                file_strm.Close();
             }
             catch (Exception ex) { Logging.LogMessages("WriteSampleRateDataLog", ex.Message, Logging.LogMessageType.InformationType); }
         }

@@ -10,6 +10,7 @@ using TormeRio.App.EmailNotification;
 using TormeRio.App.EmailNotification.Notifier;
 using TormeRio.App.Interface;
 using TormeRio.App.Model;
+using TormeRio.App.ViewModel;
 using Xunit;
 
 namespace TormeRio.Tests
@@ -118,6 +119,22 @@ namespace TormeRio.Tests
 
             model.To = "first@example.com";
             Assert.Empty(model.GetErrors("To").Cast<string>());
+        }
+
+        [Theory]
+        [InlineData("")]
+        [InlineData("null")]
+        [InlineData("[]")]
+        public void SettingsFileWithNoSettingsOpensTheDialogEmpty(string content)
+        {
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "EmailConfig.json");
+            File.WriteAllText(file, content);
+
+            var dialog = new NotificationViewModel(new JsonNotifyHelper(file), file);
+
+            Assert.NotNull(dialog.NotifydataModel);
+            Assert.Null(dialog.NotifydataModel.SMTPHostName);
         }
 
         /// <summary>

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using TormeRio.App.AppThread;
 using TormeRio.App.Converter;
 using TormeRio.App.Data;
 using TormeRio.App.Model;
+using TormeRio.App.Network;
 using TormeRio.App.Network.RS232;
 using TormeRio.App.Parser;
 using TormeRio.App.Parser.Formatter;
@@ -42,6 +44,33 @@ namespace TormeRio.Tests
             {
                 simulator.Stop();
             }
+        }
+
+        [Fact]
+        public void MissingPortIsNeitherConnectedNorStarted()
+        {
+            var process = new ProcessThread();
+            bool started = false;
+            process.StartsignalReceived += (sender, e) => started = true;
+            var port = new RS232NetworkCommunication(string.Empty, process);
+
+            Assert.Throws<IOException>(() => port.Connect("COM 99"));
+            port.Start();
+
+            Assert.Equal(DeviceStatus.NONE, port.GetDeviceStatus());
+            Assert.False(started);
+        }
+
+        [Fact]
+        public void NewLineColorIsAnnouncedUnderItsPropertyName()
+        {
+            var series = new ChartSeriesModel("1", new ChannelData(), null, null, null);
+            var changed = new List<string>();
+            series.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            series.ChartLineColor = null;
+
+            Assert.Equal(new[] { "ChartLineColor" }, changed);
         }
 
         [Theory]

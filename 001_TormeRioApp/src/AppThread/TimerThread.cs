@@ -498,20 +498,25 @@ namespace TormeRio.App.AppThread
         {
             try
             {
-                CurrentImportDataProcessed?.Push(dataProcessed);
-                // Results are held until ImportCount arrive, then added in time order, since async
-                // completion order differs from record order.
-                if (CurrentImportDataProcessed.Count >= ImportCount)
+                // Callbacks finish concurrently, so the push, the check and the hand-over run under
+                // one lock: the rows are added once and no result is cleared unseen.
+                lock (clearLock)
                 {
-                    var varDataProcessed = CurrentImportDataProcessed.OrderBy(a => a.GetDateTime);
-                    int currentRowCount = 0;
-
-                    foreach (GridDataProcessed processedData in varDataProcessed)
+                    CurrentImportDataProcessed?.Push(dataProcessed);
+                    // Results are held until ImportCount arrive, then added in time order, since async
+                    // completion order differs from record order.
+                    if (CurrentImportDataProcessed.Count >= ImportCount)
                     {
-                        currentRowCount += 1;
-                        UpdateLiveData(processedData, currentRowCount);
+                        var varDataProcessed = CurrentImportDataProcessed.OrderBy(a => a.GetDateTime);
+                        int currentRowCount = 0;
+
+                        foreach (GridDataProcessed processedData in varDataProcessed)
+                        {
+                            currentRowCount += 1;
+                            UpdateLiveData(processedData, currentRowCount);
+                        }
+                        CurrentImportDataProcessed.Clear();
                     }
-                    CurrentImportDataProcessed.Clear();
                 }
             }
             catch (Exception ex)
@@ -611,8 +616,10 @@ namespace TormeRio.App.AppThread
                 StartTimer();
                 GC.Collect();
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
+            }
         }
 
         private void clearGraph()

@@ -29,16 +29,16 @@ namespace TormeRio.App.Model
             set { lowAlarm = value; }
         }
         /// <summary>
-        /// Index 0, 1 and 2 pick marker diameters 4, 7 and 10.
+        /// Index 0, 1 and 2 pick marker diameters 4, 7 and 10. Both start at the saved size.
         /// </summary>
-        private int selectedEllipseSizeIndex = 2;
+        private int selectedEllipseSizeIndex = Properties.Settings.Default.EllipseSize == 4 ? 0 : Properties.Settings.Default.EllipseSize == 7 ? 1 : 2;
         public int SelectedEllipseSizeIndex
         {
             get { return selectedEllipseSizeIndex; }
             set { selectedEllipseSizeIndex = value; }
         }
 
-        private double heightandwidthofEllipse = 4;
+        private double heightandwidthofEllipse = Properties.Settings.Default.EllipseSize;
         public double HeightandWidthofEllipse
         {
             get { return heightandwidthofEllipse; }

@@ -79,7 +79,7 @@ namespace TormeRio.App.Model
             set
             {
                 chartlinecolor = value;
-                OnPropertyChanged("ChartLineBrush");
+                OnPropertyChanged("ChartLineColor");
             }
         }
 

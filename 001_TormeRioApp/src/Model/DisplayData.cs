@@ -89,7 +89,7 @@ namespace TormeRio.App.Model
         /// <summary>
         /// Rows match when every column of the argument matches. Columns only present in this row
         /// are ignored, and "Line #" is skipped. Date compares as parsed date-time, Time by time of
-        /// day, and the rest as exact strings.
+        /// day, and the rest as exact strings. A column that cannot be compared makes them differ.
         /// </summary>
         public override bool Equals(object secondObject)
         {
@@ -136,6 +136,7 @@ namespace TormeRio.App.Model
             catch (Exception ex)
             {
                 Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
+                return false;
             }
             return true;
         }

@@ -93,9 +93,8 @@ namespace TormeRio.App.Print
                 ((IAddChild)page).AddChild(pageFixed);
                 document.Pages.Add(page);
                 pageFixed.Width = printableSize.Width;
-                // The page takes the element's full height, not PaperHeight, while the canvas that
-                // shows the slice is only PaperHeight tall.
-                pageFixed.Height = element.ActualHeight;
+                // The page is PaperHeight tall, the same as the canvas that shows the slice.
+                pageFixed.Height = printableSize.Height;
                 Canvas canvas = new Canvas();
                 FixedPage.SetLeft(canvas, capabilities.PageImageableArea.OriginWidth);
                 FixedPage.SetTop(canvas, capabilities.PageImageableArea.OriginHeight);
@@ -138,7 +137,7 @@ namespace TormeRio.App.Print
                 radPrintablePinnedGrid.Columns.Add(newColumn);
             }
 
-            StyleManager.SetTheme(radPrintablePinnedGrid, StyleManager.GetTheme(radPrintablePinnedGrid));
+            StyleManager.SetTheme(radPrintablePinnedGrid, StyleManager.GetTheme(source));
 
             // Copying the sort, group and filter descriptors makes the printout show the same view
             // the user sees.
@@ -154,9 +153,9 @@ namespace TormeRio.App.Print
 
         /// <summary>
         /// Renders the chart to an in-memory PNG and wraps it in an Image, so the printout is a
-        /// fixed bitmap.
+        /// fixed bitmap and the chart on screen is left unchanged.
         /// </summary>
-        private static Image PrintFriendlyChart(Grid element)
+        private static Image PrintFriendlyChart(FrameworkElement element)
         {
             using (var stream = new MemoryStream())
             {
@@ -238,7 +237,7 @@ namespace TormeRio.App.Print
             if (result == true)
             {
                 DocumentViewer viewer = new DocumentViewer();
-                viewer.Document = ToFixedDocument(source, dialog);
+                viewer.Document = ToFixedDocument(PrintFriendlyChart(source), dialog);
                 dialog.PrintDocument(viewer.Document.DocumentPaginator, "");
             }
 

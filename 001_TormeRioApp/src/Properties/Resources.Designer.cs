@@ -74,6 +74,11 @@ namespace TormeRio.App.Properties
             get { return ResourceManager.GetString("ComPortError", resourceCulture); }
         }
 
+        internal static string ComPortNotOpened
+        {
+            get { return ResourceManager.GetString("ComPortNotOpened", resourceCulture); }
+        }
+
         internal static string ComPortInterfaceNotAvaiable
         {
             get { return ResourceManager.GetString("ComPortInterfaceNotAvaiable", resourceCulture); }

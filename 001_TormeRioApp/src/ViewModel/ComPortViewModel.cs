@@ -247,7 +247,7 @@ namespace TormeRio.App.ViewModel
         {
             // The flag flips before any network call, so the UI state and alarm button change even
             // when no communicator is present. With a communicator, the new value picks connect or
-            // disconnect.
+            // disconnect; a connect that fails flips it back.
             IsConnected = !IsConnected;
             if (networkCommunicatorInterface != null)
             {
@@ -257,7 +257,17 @@ namespace TormeRio.App.ViewModel
                     MainViewModel.Instance.UpdateStatus(Resources.COMConnecting);
                     // Connects to the Value of the bound ComPortSelected, not to the entry at
                     // SelectedComPortIndex.
-                    networkCommunicatorInterface.Connect(ComPortSelected.Value);
+                    try
+                    {
+                        networkCommunicatorInterface.Connect(ComPortSelected.Value);
+                    }
+                    catch (Exception ex)
+                    {
+                        IsConnected = false;
+                        enabilitymodel.enableCommandControls(DeviceStatus.DISCONNECTED);
+                        MainViewModel.Instance.UpdateStatus(ex.Message);
+                        return;
+                    }
                     MainViewModel.Instance.UpdateStatus(Resources.COMConnect);
                     MainViewModel.Instance.UpdateStatus(Resources.PortActive);
                     // The port is saved only after Connect returns, so a Connect that throws
@@ -411,7 +421,7 @@ namespace TormeRio.App.ViewModel
                 // example, index 3 with only 2 ports found gives 0.
                 int currentselectedindex = this.selectedComportIndex;
                 comPortInterface.RefreshPorts();
-                listOfPorts = comPortInterface.GetComList();
+                ListOfComPorts = comPortInterface.GetComList();
                 if (listOfPorts.Count > currentselectedindex)
                     this.selectedComportIndex = currentselectedindex;
                 else
@@ -525,7 +535,7 @@ namespace TormeRio.App.ViewModel
         private Common.Common.RelayCommand saveCommand;
         private Common.Common.RelayCommand alarmSettingsCommand;
 
-        private ObservableCollection<ComPorts> listOfPorts;
+        private ObservableCollection<ComPorts> listOfPorts = new ObservableCollection<ComPorts>();
         private ButtonEnabilityModel enabilitymodel;
         #endregion
     }

@@ -5,6 +5,7 @@ using TormeRio.App.Model;
 using TormeRio.App.Network;
 using TormeRio.App.Network.Alarm;
 using TormeRio.App.Properties;
+using LoggerApp;
 using Microsoft.Win32;
 using System;
 using System.Collections.Concurrent;
@@ -13,6 +14,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
 using System.Runtime.Remoting.Messaging;
+using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 
@@ -92,15 +94,23 @@ namespace TormeRio.App.ViewModel
         /// <param name="async"></param>
         private void ImportDataProcessed(IAsyncResult async)
         {
-            // The delegate that started the call is recovered from AsyncResult. EndInvoke must be
-            // called on it to get the result, and it rethrows any exception from ConvertColumns.
-            var eventProcessor = ((AsyncResult)async).AsyncDelegate as ImportChannel.GridImportDataDelegate;
-            var dataProcessor = eventProcessor.EndInvoke(async);
-            SortedDictionary<int, ChannelData> channel = dataProcessor.GetData;
-            DateTime channelDateTime = dataProcessor.GetDateTime;
-            //No data to plot then ignore
-            if (channel != null && channel.Count != 0)
-                ImportCount = DisplayDataQueue.Push(channelDateTime, channel) ? ImportCount : ImportCount - 1;
+            try
+            {
+                // The delegate that started the call is recovered from AsyncResult. EndInvoke must be
+                // called on it to get the result, and it rethrows any exception from ConvertColumns.
+                var eventProcessor = ((AsyncResult)async).AsyncDelegate as ImportChannel.GridImportDataDelegate;
+                var dataProcessor = eventProcessor.EndInvoke(async);
+                SortedDictionary<int, ChannelData> channel = dataProcessor.GetData;
+                DateTime channelDateTime = dataProcessor.GetDateTime;
+                //No data to plot then ignore; a row that is not queued no longer counts toward the import
+                if (channel == null || channel.Count == 0 || !DisplayDataQueue.Push(channelDateTime, channel))
+                    Interlocked.Decrement(ref ImportCount);
+            }
+            catch (Exception ex)
+            {
+                Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
+                Interlocked.Decrement(ref ImportCount);
+            }
         }
         /// <summary>
         /// File import completed event

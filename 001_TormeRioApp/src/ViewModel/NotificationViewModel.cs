@@ -153,12 +153,12 @@ namespace TormeRio.App.ViewModel
                 using (StreamReader r = File.OpenText(filename))
                 {
                     JsonSerializer serializer = new JsonSerializer();
-                    // Malformed JSON is logged and keeps the empty model. Other exceptions, such
-                    // as I/O errors or JsonSerializationException, reach the constructor.
-                    notifyModel = (NotifySettingModel)serializer.Deserialize(r, typeof(NotifySettingModel));
+                    // Malformed JSON, JSON of the wrong shape, an empty file and a JSON null are
+                    // logged or passed over and keep the empty model. I/O errors reach the constructor.
+                    notifyModel = (NotifySettingModel)serializer.Deserialize(r, typeof(NotifySettingModel)) ?? notifyModel;
                 }
             }
-            catch (JsonReaderException ex)
+            catch (JsonException ex)
             {
                 Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
             }

@@ -13,7 +13,7 @@ namespace TormeRio.Common.Constants
         /// </summary>
         public const long DefaultAxisRange = 25;
         public const int DefaultAlarmMax = 100;
-        public const int DefaultAlarmMin = 100;
+        public const int DefaultAlarmMin = 0;
         /// <summary>
         /// Channel names are built by appending text to this prefix, for example "Channel-1".
         /// </summary>

@@ -54,6 +54,7 @@ namespace TormeRio.App.Network.COMPort
             catch (Exception e)
             {
                 Logging.LogMessages(this, e.Message, Logging.LogMessageType.ErrorType);
+                this.list_of_ports.Clear();
                 getComPorts();
             }
         }

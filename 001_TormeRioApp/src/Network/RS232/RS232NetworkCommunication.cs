@@ -3,6 +3,7 @@ using TormeRio.App.Network.Strategy;
 using LoggerApp;
 using TormeRio.App.Properties;
 using System;
+using System.IO;
 
 namespace TormeRio.App.Network.RS232
 {
@@ -130,8 +131,8 @@ namespace TormeRio.App.Network.RS232
                     serial_port.DiscardOutBuffer();
                     serial_port.DiscardInBuffer();
                 }
-                // Each successful pass subscribes the handlers again. Because Disconnect removes
-                // only DataReceived, a reconnect leaves ErrorReceived attached twice.
+                // Each successful pass subscribes the handlers again; SubscribeDataEvents removes
+                // them first, so each stays attached once.
                 if (proceed && this.serial_port.IsOpen)
                 {
                     SubscribeDataEvents();
@@ -147,8 +148,13 @@ namespace TormeRio.App.Network.RS232
         /// </summary>
         public void Start()
         {
-            // The status becomes START and Started is raised even if the connection failed.
+            // When the port could not be opened, the status stays as it was and Started is not
+            // raised; connectDevice has logged why.
             connectDevice();
+            if (this.serial_port == null || !this.serial_port.IsOpen)
+            {
+                return;
+            }
             currentDeviceStatus = DeviceStatus.START;
             if (this.network_strategy != null)
             {
@@ -173,6 +179,8 @@ namespace TormeRio.App.Network.RS232
         /// </summary>
         private void SubscribeDataEvents()
         {
+            this.serial_port.DataReceived -= DataReceivedHandler;
+            this.serial_port.ErrorReceived -= ErrorReceivedHandler;
             this.serial_port.DataReceived += new SerialDataReceivedEventHandler(DataReceivedHandler);
             this.serial_port.ErrorReceived  += new SerialErrorReceivedEventHandler(ErrorReceivedHandler);
         }
@@ -206,16 +214,25 @@ namespace TormeRio.App.Network.RS232
         /// <param name="e">The <see cref="SerialErrorReceivedEventArgs"/> instance containing the event data.</param>
         private void ErrorReceivedHandler(object sender, SerialErrorReceivedEventArgs e)
         {
-            Logging.LogMessages(this, e.ToString(), Logging.LogMessageType.WarningType);
+            Logging.LogMessages(this, e.EventType.ToString(), Logging.LogMessageType.WarningType);
         }
         /// <summary>
-        /// Connects to the given com port.
+        /// Connects to the given com port. A port open under another name is closed first.
         /// </summary>
         /// <param name="comPort">The COM port.</param>
+        /// <exception cref="IOException">The port could not be opened.</exception>
         public void Connect(string comPort)
         {
             this.com_port = comPort;
+            if (this.serial_port != null && this.serial_port.IsOpen && this.serial_port.PortName != comPort?.Replace(" ", string.Empty))
+            {
+                this.serial_port.Close();
+            }
             connectDevice();
+            if (this.serial_port == null || !this.serial_port.IsOpen)
+            {
+                throw new IOException(Resources.ComPortNotOpened);
+            }
         }
 
         /// <summary>

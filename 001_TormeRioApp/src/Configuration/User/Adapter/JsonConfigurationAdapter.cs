@@ -70,7 +70,7 @@ namespace TormeRio.App.Configuration.User.Adapter
                     userconfig = (UserConfig)serializer.Deserialize(r, typeof(UserConfig));
                 }
             }
-            catch (JsonReaderException ex)
+            catch (JsonException ex)
             {
                 Logging.LogMessages(this, ex.Message, Logging.LogMessageType.ErrorType);
                 // A corrupt file is overwritten with defaults. Values already set on userconfig by
