@@ -57,7 +57,7 @@ namespace TormeRio.App.AppThread
 
         private DataFormatter currentDataFormatter = new DataFormatter();
 
-        private StringBuilder concadateQueueString = new StringBuilder();
+        private StringBuilder concatenatedQueueString = new StringBuilder();
 
         /// <summary>
         /// Copy of the last complete set; its keys decide when the next set counts as complete.
@@ -118,12 +118,12 @@ namespace TormeRio.App.AppThread
                             string dataFromDataFormatter = string.Empty;
                             // Any text left over from the last pass is put in front of the new
                             // chunk, so a reading split across two chunks is joined again.
-                            concadateQueueString.Append(dataFromQueue);
-                            dataFromDataFormatter = string.Copy(concadateQueueString.ToString());
-                            concadateQueueString.Clear();
+                            concatenatedQueueString.Append(dataFromQueue);
+                            dataFromDataFormatter = string.Copy(concatenatedQueueString.ToString());
+                            concatenatedQueueString.Clear();
                             // The formatter gets the text by ref and hands back whatever it did
                             // not use, which is kept for the next pass.
-                            List<string> ListOfValidDataReceived = currentDataFormatter.ValidatedAndFormat(ref dataFromDataFormatter);
+                            List<string> ListOfValidDataReceived = currentDataFormatter.ValidateAndFormat(ref dataFromDataFormatter);
                             if (ListOfValidDataReceived != null && ListOfValidDataReceived.Count > 0)
                             {
                                 foreach (var Data in ListOfValidDataReceived)
@@ -134,14 +134,14 @@ namespace TormeRio.App.AppThread
 
                             if (!string.IsNullOrEmpty(dataFromDataFormatter))
                             {
-                                concadateQueueString.Append(dataFromDataFormatter);
+                                concatenatedQueueString.Append(dataFromDataFormatter);
                             }
                             // Cap on the carried text. Text that never forms a valid reading is
                             // dropped once it reaches 4000 characters, so the buffer cannot grow
                             // without limit.
-                            if (concadateQueueString.Length >= 4000)
+                            if (concatenatedQueueString.Length >= 4000)
                             {
-                                concadateQueueString.Clear();
+                                concatenatedQueueString.Clear();
                             }
                         }
                     }

@@ -50,11 +50,11 @@ namespace TormeRio.App.AppThread
         }
         private IAlarmValidator currentAlarmValidator;
         private readonly AsyncDisplayDataProcessor dataProcessor;
-        private AsyncDisplayDataProcessor.GridDataDelegate dataProcesseDataDelegate;
+        private AsyncDisplayDataProcessor.GridDataDelegate gridDataDelegate;
         protected DateTime alignmentDate;
         protected DeviceStatus CurrentStatus;
         protected ObservableCollection<DisplayData> requiredChannelData;
-        protected RealTimeChannelData realTimelData;
+        protected RealTimeChannelData realTimeChartData;
         protected DataChangeIdentifier ChannelDataChangeIdentifier;
         protected DataIgnoreFinder CurrentDataIgnoreFinder;
         protected ProcessedDataQueue DisplayDataQueue;
@@ -68,7 +68,7 @@ namespace TormeRio.App.AppThread
         public TimerThread(IAlarmValidator alarmValidator)
         {
             requiredChannelData = new ObservableCollection<DisplayData>();
-            realTimelData = new RealTimeChannelData();
+            realTimeChartData = new RealTimeChannelData();
             // Adding 0 seconds has no effect; the value is the current time.
             alignmentDate = DateTime.Now.AddSeconds(0.0);
             CurrentStatus = DeviceStatus.NONE;
@@ -94,7 +94,7 @@ namespace TormeRio.App.AppThread
             PausesignalReceived += PauseSignal;
             currentAlarmValidator = alarmValidator;
             dataProcessor = new AsyncDisplayDataProcessor();
-            dataProcesseDataDelegate = new AsyncDisplayDataProcessor.GridDataDelegate(dataProcessor.ConvertData);
+            gridDataDelegate = new AsyncDisplayDataProcessor.GridDataDelegate(dataProcessor.ConvertData);
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace TormeRio.App.AppThread
         /// Resets the timer
         /// </summary>
         /// <param name="currentSampleRate"></param>
-        public void ResetTimer(ISampleRateReteriver currentSampleRate)
+        public void ResetTimer(ISampleRateRetriever currentSampleRate)
         {
             if (currentSampleRate != null && timer != null)
             {
@@ -230,7 +230,7 @@ namespace TormeRio.App.AppThread
                 RaiseExportEvent(new EventArgs());
                 StopTimer();
                 sampleRateValue = currentSampleRate.GetSampleRateTime().TotalSeconds;
-                realTimelData.ReplaceSampler(currentSampleRate);
+                realTimeChartData.ReplaceSampler(currentSampleRate);
                 StartTimer();
                 FirstDataProcess();
             }
@@ -336,7 +336,7 @@ namespace TormeRio.App.AppThread
                             // time equals the next one is skipped, so a duplicate tick yields one
                             // row.
                             var primaryQueue = DisplayDataQueue.TryPop();
-                            var secondaryQueue = DisplayDataQueue.TrpPeek();
+                            var secondaryQueue = DisplayDataQueue.TryPeek();
                             if (primaryQueue.Item1) {
                                 if (secondaryQueue.Item1)
                                 {
@@ -404,7 +404,7 @@ namespace TormeRio.App.AppThread
                 {
                     // Runs asynchronously; the row number is read now, so concurrent calls may
                     // compute the same count. DataProcessed receives the result.
-                    dataProcesseDataDelegate.BeginInvoke(dictionaryInQueue.GetData,
+                    gridDataDelegate.BeginInvoke(dictionaryInQueue.GetData,
                         dictionaryInQueue.GetSampleRateDateTime,
                         currentAlarmValidator,
                         requiredChannelData.Count + 1,
@@ -420,7 +420,7 @@ namespace TormeRio.App.AppThread
 
         private void DataProcessed(IAsyncResult async)
         {
-            var dataProcessed = dataProcesseDataDelegate.EndInvoke(async);
+            var dataProcessed = gridDataDelegate.EndInvoke(async);
             // The state is read when the result arrives, so a row finishing after the mode has
             // changed is routed by the new mode.
             if (DeviceStatus.IMPORT == CurrentStatus)
@@ -539,12 +539,12 @@ namespace TormeRio.App.AppThread
                 {
                     // Formatting with App.TimeFormat and parsing back drops precision beyond that
                     // format, e.g. milliseconds when the format stops at seconds.
-                    realTimelData.XAxisDateTime = new DateTime(DateTime.Parse(alignmentDateCopy.ToString(App.TimeFormat)).Ticks);
+                    realTimeChartData.XAxisDateTime = new DateTime(DateTime.Parse(alignmentDateCopy.ToString(App.TimeFormat)).Ticks);
                     foreach (KeyValuePair<int, ChannelData> Channel in dataToConvert)
                     {
                         Channel.Value.Display = true;
                         Channel.Value.ChannelDateTime = new DateTime(DateTime.Parse(alignmentDateCopy.ToString(App.TimeFormat)).Ticks);
-                        realTimelData.UpdateChannel(Channel.Value, Channel.Key);
+                        realTimeChartData.UpdateChannel(Channel.Value, Channel.Key);
                     }
                 }
             }
@@ -624,7 +624,7 @@ namespace TormeRio.App.AppThread
 
         private void clearGraph()
         {
-           realTimelData.Clear();
+           realTimeChartData.Clear();
         }
 
         private void ClearQueue()

@@ -70,7 +70,7 @@ namespace TormeRio.App.Converter
                 && column.EndsWith(DisplayConstants.ChannelValueDisplay, StringComparison.Ordinal)) ?? Enumerable.Empty<string>();
             foreach (string column in valueColumns)
             {
-                if (channelUpdater.IdentifierChannel(column, out int channelId))
+                if (channelUpdater.IdentifyChannel(column, out int channelId))
                 {
                     emptyData[channelId] = new ChannelData
                     {

@@ -50,7 +50,7 @@ namespace TormeRio.App.Converter
                     else if (name == DisplayConstants.TimeColumnName)
                         timeText = cell;
                     else if (name.StartsWith(DisplayConstants.ChannelNameStartsWith, StringComparison.Ordinal) && cell.Length > 0
-                        && channelUpdater.IdentifierChannel(name, out int channelId))
+                        && channelUpdater.IdentifyChannel(name, out int channelId))
                     {
                         if (!channels.TryGetValue(channelId, out ChannelData channel))
                             channels.Add(channelId, channel = new ChannelData { ChannelID = channelId, Value = ParserConstants.BlankValue });

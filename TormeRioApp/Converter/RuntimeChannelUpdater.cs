@@ -57,7 +57,7 @@ namespace TormeRio.App.Converter
         /// <param name="ColumnName"></param>
         /// <param name="ChannelId"></param>
         /// <returns></returns>
-        public bool IdentifierChannel(string ColumnName, out int ChannelId) 
+        public bool IdentifyChannel(string ColumnName, out int ChannelId) 
         {
             bool result = false;
             ChannelId = 0;

@@ -7,6 +7,6 @@ namespace TormeRio.App.Interface
     /// </summary>
     public interface ITimer
     {
-        void ResetTimer(ISampleRateReteriver currentSampleRate);
+        void ResetTimer(ISampleRateRetriever currentSampleRate);
     }
 }

@@ -19,18 +19,18 @@ namespace TormeRio.App.Model
 
         private RadObservableCollection<ChannelData> channel;
         private IAlarmValidator currentalarmValidator;
-        private ISampleRateReteriver currentSampler;
+        private ISampleRateRetriever currentSampler;
 
         /// <summary>
         /// The first reading is added directly, without an alarm check.
         /// </summary>
-        public ChartSeriesModel(string name, ChannelData data, ChartLineBrushModel chartLineColor, IAlarmValidator alarmValidator, ISampleRateReteriver samplerReteriver)
+        public ChartSeriesModel(string name, ChannelData data, ChartLineBrushModel chartLineColor, IAlarmValidator alarmValidator, ISampleRateRetriever samplerRetriever)
         {
             this.name = name;
             channel = new RadObservableCollection<ChannelData>();
             currentalarmValidator = alarmValidator;
             chartlinecolor = chartLineColor;
-            currentSampler = samplerReteriver;
+            currentSampler = samplerRetriever;
             channel.Add(data);
         }
 

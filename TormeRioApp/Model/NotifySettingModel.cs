@@ -12,7 +12,7 @@ namespace TormeRio.App.Model
     public class NotifySettingModel : ModelDataValidation, INotifyPropertyChanged
     {
         #region RegularExpression
-        public const string ReglarExpression = @"^((\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*)\s*[;,.]{0,1}\s*)+$";
+        public const string EmailRegularExpression = @"^((\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*)\s*[;,.]{0,1}\s*)+$";
         public const string ToErrorMessage = "Please enter valid EmailAddress for To Field";
         public const string CcErrorMessage = " Please enter valid EmailAddress for Cc Field";
         public const string BccErrorMessage = "Please enter valid EmailAddress for Bcc Field ";
@@ -74,7 +74,7 @@ namespace TormeRio.App.Model
         /// Email To Receiver
         /// </summary>
         [Required]
-        [RegularExpression(ReglarExpression, ErrorMessage = ToErrorMessage)]
+        [RegularExpression(EmailRegularExpression, ErrorMessage = ToErrorMessage)]
         public string To
         {
             get
@@ -97,7 +97,7 @@ namespace TormeRio.App.Model
         /// <summary>
         /// Email CC Reciever
         /// </summary>
-        [RegularExpression(ReglarExpression, ErrorMessage = CcErrorMessage)]
+        [RegularExpression(EmailRegularExpression, ErrorMessage = CcErrorMessage)]
         public string CC
         {
             get
@@ -116,7 +116,7 @@ namespace TormeRio.App.Model
         /// <summary>
         /// Email Bcc Reciever
         /// </summary>
-        [RegularExpression(ReglarExpression, ErrorMessage = BccErrorMessage)]
+        [RegularExpression(EmailRegularExpression, ErrorMessage = BccErrorMessage)]
         public string BCC
         {
             get

@@ -101,7 +101,7 @@ namespace TormeRio.App.Model
         /// <summary>
         /// For peeking data
         /// </summary>
-        public Tuple<bool, DateTime, SortedDictionary<int, ChannelData>> TrpPeek()
+        public Tuple<bool, DateTime, SortedDictionary<int, ChannelData>> TryPeek()
         {
             try
             {

@@ -25,7 +25,7 @@ namespace TormeRio.App.Model
         };
 
         private IAlarmValidator alarmValidator;
-        private ISampleRateReteriver sampler;
+        private ISampleRateRetriever sampler;
         private DateTime xAxisDateTime;
 
         public ObservableCollection<ChartSeriesModel> ChartSeries { get; } = new ObservableCollection<ChartSeriesModel>();
@@ -65,9 +65,9 @@ namespace TormeRio.App.Model
         /// <summary>
         /// The sample rate that series made from now on are given.
         /// </summary>
-        public void ReplaceSampler(ISampleRateReteriver sampleRateReteriver)
+        public void ReplaceSampler(ISampleRateRetriever sampleRateRetriever)
         {
-            sampler = sampleRateReteriver;
+            sampler = sampleRateRetriever;
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace TormeRio.App.ViewModel
         private bool promptMode;
         private IAlarmValidator alarmValidator;
         private ImportChannel importChannelData;
-        private ImportChannel.GridImportDataDelegate importProcesseDataDelegate;
+        private ImportChannel.GridImportDataDelegate importDataDelegate;
         #endregion Private Members
 
         #region Constructor
@@ -50,7 +50,7 @@ namespace TormeRio.App.ViewModel
             WaitTimeHandler += WaitTimeOver;
             // The chart data uses the same validator the base class received, so chart alarms and
             // base-class alarms read the same limits.
-            realTimelData.ReplaceValidator(this.alarmValidator);
+            realTimeChartData.ReplaceValidator(this.alarmValidator);
             ChannelDataChangeIdentifier.NewChannelIdentifiedEvent += NewChannelAdded;
             ChannelDataChangeIdentifier.UnitChangeIdentifiedEvent += NewUnitIdentified;
             // On application exit, the user configuration is saved and the user is offered an
@@ -60,7 +60,7 @@ namespace TormeRio.App.ViewModel
             importChannelData = new ImportChannel();
             // Each imported row is converted on a thread-pool thread through BeginInvoke on this
             // delegate. ImportDataProcessed completes each call.
-            importProcesseDataDelegate = importChannelData.ConvertColumns;
+            importDataDelegate = importChannelData.ConvertColumns;
             GridDataImportChartEvent += new ImportDataDelegate(dataProcessor_GridDataImportChartEvent);
         }
         #endregion Constructor
@@ -264,11 +264,11 @@ namespace TormeRio.App.ViewModel
         {
             get
             {
-                return realTimelData;
+                return realTimeChartData;
             }
             set
             {
-                realTimelData = value;
+                realTimeChartData = value;
                 OnPropertyChanged("RealTimeChartData");
             }
         }
@@ -306,7 +306,7 @@ namespace TormeRio.App.ViewModel
                 {
                     CurrentStatus = DeviceStatus.IMPORT;
                     requiredChannelData.Clear();
-                    realTimelData.Clear();
+                    realTimeChartData.Clear();
                     MainViewModel.Instance.UpdateStatus(Resources.ImportInProgress);
                     Mouse.OverrideCursor = Cursors.Wait;
                     // ImportCount starts at the row count. dataProcessor_GridDataImportChartEvent
@@ -317,7 +317,7 @@ namespace TormeRio.App.ViewModel
                     {
                         // One asynchronous call per row, so rows can finish in any order.
                         // ImportDataProcessed does not read the state argument.
-                        importProcesseDataDelegate.BeginInvoke(row, dt.Columns, new AsyncCallback(ImportDataProcessed), "");
+                        importDataDelegate.BeginInvoke(row, dt.Columns, new AsyncCallback(ImportDataProcessed), "");
                     }
                     return true;
                 }

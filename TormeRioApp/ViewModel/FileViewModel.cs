@@ -79,7 +79,7 @@ namespace TormeRio.App.ViewModel
         /// <value>
         /// The alarm setting VM.
         /// </value>
-        public AlarmSettingsViewModel AlrmSettingVM { get; private set; }
+        public AlarmSettingsViewModel AlarmSettingVM { get; private set; }
 
         public DataStreamViewModel DataStreamVM { get; private set; }
         
@@ -99,7 +99,7 @@ namespace TormeRio.App.ViewModel
 
             ComPortVM = new ComPortViewModel(new RS232NetworkCommunication(string.Empty, DataVM), new COMPort());
             SampleRateVM = new SampleRateViewModel(new SampleRate(), DataVM);
-            AlrmSettingVM = new AlarmSettingsViewModel(DataVM);
+            AlarmSettingVM = new AlarmSettingsViewModel(DataVM);
             ChartYAxisVM = new ChartAxisViewModel(new ChartYAxis());
             ExportVM = new ExportViewModel(DataVM);
 
@@ -111,7 +111,7 @@ namespace TormeRio.App.ViewModel
             ComPortVM.Clear += new EventHandler(ClearContent);
             ComPortVM.ClearImportData += new EventHandler(ClearImportContent);
             ComPortVM.Save += new EventHandler(SaveData);
-            AlrmSettingVM.AlarmSettingsChangedEvent += AlarmVM_AlarmSettingsChangedEvent;
+            AlarmSettingVM.AlarmSettingsChangedEvent += AlarmVM_AlarmSettingsChangedEvent;
         }
         #endregion Constructor
 
@@ -123,9 +123,9 @@ namespace TormeRio.App.ViewModel
         public void AlarmAnnotationDisplay(object obj)
         {
             AlarmAnnotationsConfiguration aac = new AlarmAnnotationsConfiguration();
-            // The dialog edits AlrmSettingVM directly, the same settings that isAboveLimit and
+            // The dialog edits AlarmSettingVM directly, the same settings that isAboveLimit and
             // GetHigh/GetLow read.
-            aac.DataContext = AlrmSettingVM;
+            aac.DataContext = AlarmSettingVM;
             aac.ShowDialog();
         }
 
@@ -226,7 +226,7 @@ namespace TormeRio.App.ViewModel
             {
                 // A channel with its own entry uses those limits. Every other channel falls back
                 // to App.LowAlarm and App.HighAlarm.
-                if (AlrmSettingVM.AnnotationAlarm.AlarmSettings.Count > 0 && AlrmSettingVM.AnnotationAlarm.AlarmSettings.TryGetValue(channelId, out settingsModel))
+                if (AlarmSettingVM.AnnotationAlarm.AlarmSettings.Count > 0 && AlarmSettingVM.AnnotationAlarm.AlarmSettings.TryGetValue(channelId, out settingsModel))
                 {
                     double lowLimit = settingsModel.LowAlarm;
                     double highLimit = settingsModel.HighAlarm;
@@ -273,7 +273,7 @@ namespace TormeRio.App.ViewModel
         /// <returns></returns>
         public double GetHigh(int channelId)
         {
-            return AlrmSettingVM.AnnotationAlarm.GetHigh(channelId);
+            return AlarmSettingVM.AnnotationAlarm.GetHigh(channelId);
         }
         /// <summary>
         /// To get the alarm low limit
@@ -282,7 +282,7 @@ namespace TormeRio.App.ViewModel
         /// <returns></returns>
         public double GetLow(int channelId)
         {
-            return AlrmSettingVM.AnnotationAlarm.GetLow(channelId);
+            return AlarmSettingVM.AnnotationAlarm.GetLow(channelId);
         }
         #endregion
         #region Event Handlers
@@ -307,7 +307,7 @@ namespace TormeRio.App.ViewModel
         #region Destructor
         ~FileViewModel()
         {
-            AlrmSettingVM.AlarmSettingsChangedEvent -= AlarmVM_AlarmSettingsChangedEvent;
+            AlarmSettingVM.AlarmSettingsChangedEvent -= AlarmVM_AlarmSettingsChangedEvent;
         }
         #endregion Destructor
     }

@@ -33,7 +33,7 @@ namespace TormeRio.App.ViewModel
         private double screenHeight;
         private double screenLeft;
         private double screenTop;
-        private ObservableCollection<string> lstStausbarMessages;
+        private ObservableCollection<string> statusBarMessages;
         private NotificationScheduler notificationScheduler;
         private RelayCommand alarmSettingCommand;
         private RelayCommand emailSettingCommand;
@@ -62,7 +62,7 @@ namespace TormeRio.App.ViewModel
             screenHeight = GetScreenHeight();
             screenLeft = GetScreenLeft();
             screenTop = GetScreenTop();
-            lstStausbarMessages = new ObservableCollection<string>();
+            statusBarMessages = new ObservableCollection<string>();
             notificationScheduler = new NotificationScheduler(new EmailNotificationSetting(ConfigureEmailSetting()), new SmtpEmailNotification());
         }
         #endregion
@@ -193,7 +193,7 @@ namespace TormeRio.App.ViewModel
         /// <param name="obj">The object.</param>
         private void ClearStatus(object obj)
         {
-            lstStausbarMessages.Clear();
+            statusBarMessages.Clear();
             OnPropertyChanged("StatusMessage");
         }
 
@@ -241,10 +241,10 @@ namespace TormeRio.App.ViewModel
 
         public ObservableCollection<string> StatusMessage
         {
-            get { return lstStausbarMessages; }
+            get { return statusBarMessages; }
             set
             {
-                lstStausbarMessages = value;
+                statusBarMessages = value;
                 OnPropertyChanged("StatusMessage");
             }
         }

@@ -14,7 +14,7 @@ namespace TormeRio.App.ViewModel
     /// values of the selected type. The choice starts from the user configuration, is kept there
     /// on every change, and the timer is reset to it at start and on every change.
     /// </summary>
-    public class SampleRateViewModel : ViewModelBase, ISampleRateReteriver
+    public class SampleRateViewModel : ViewModelBase, ISampleRateRetriever
     {
         #region Fields
 

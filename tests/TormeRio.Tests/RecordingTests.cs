@@ -85,7 +85,7 @@ namespace TormeRio.Tests
         [InlineData("\u0002420101000002460\r\u0002420101000002460", "", "")]
         public void FormatterKeepsValidFramesAndTheUnfinishedTail(string text, string frames, string remainder)
         {
-            List<string> found = new DataFormatter().ValidatedAndFormat(ref text);
+            List<string> found = new DataFormatter().ValidateAndFormat(ref text);
 
             Assert.Equal(frames, string.Join("|", found));
             Assert.Equal(remainder, text);
@@ -116,7 +116,7 @@ namespace TormeRio.Tests
         public void SpecialReadingsPassTheFormatterAndBecomeTheirTexts(string reading, string value)
         {
             string text = "\u0002411601" + reading + "\r";
-            string frame = new DataFormatter().ValidatedAndFormat(ref text).Single();
+            string frame = new DataFormatter().ValidateAndFormat(ref text).Single();
 
             Assert.Equal(value, Parserfactory.getParser(frame).processData(frame).Single().Value.Value);
         }

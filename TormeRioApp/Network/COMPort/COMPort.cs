@@ -19,9 +19,9 @@ namespace TormeRio.App.Network.COMPort
         /// </summary>
         private ObservableCollection<ComPorts> list_of_ports = new ObservableCollection<ComPorts>();
         /// <summary>
-        /// The ftdicomport
+        /// Reads the COM ports of the FTDI devices.
         /// </summary>
-        FTDIComportcs ftdicomport = new FTDIComportcs();
+        FTDIComPort ftdiComPort = new FTDIComPort();
         /// <summary>
         /// Initializes a new instance of the <see cref="COMPort"/> class.
         /// </summary>
@@ -47,7 +47,7 @@ namespace TormeRio.App.Network.COMPort
         {
             try
             {
-                ftdicomport.ConnectionInit();
+                ftdiComPort.ConnectionInit();
                 getComPorts();
                 updateFTDIComPort();
             }
@@ -68,7 +68,7 @@ namespace TormeRio.App.Network.COMPort
             foreach (var port in ports)
             {
                 // FTDI ports are skipped here so they appear only once, with their USB label.
-                if (!ftdicomport.Ftdi_portlists.Contains(port))
+                if (!ftdiComPort.Ftdi_portlists.Contains(port))
                 {
                     // A space is inserted after the third character, so "COM3" becomes "COM 3".
                     // Names shorter than three characters would throw.
@@ -98,7 +98,7 @@ namespace TormeRio.App.Network.COMPort
         /// </summary>
         private void updateFTDIComPort()
         {
-           foreach(var ftdi in ftdicomport.Ftdi_portlists)
+           foreach(var ftdi in ftdiComPort.Ftdi_portlists)
             {
                 updateComPort(ftdi.Insert(3, " "), Resources.USB + " ");
             }

@@ -65,13 +65,13 @@ namespace TormeRio.App.Network.RS232
         /// Initializes a new instance of the <see cref="RS232NetworkCommunication"/> class.
         /// </summary>
         /// <param name="comPort">The COM port.</param>
-        /// <param name="networkStratey">The network stratey.</param>
-        public RS232NetworkCommunication(string comPort,INetworkStrategy networkStratey)
+        /// <param name="networkStrategy">The network strategy.</param>
+        public RS232NetworkCommunication(string comPort,INetworkStrategy networkStrategy)
         {
             // The port is opened lazily on Start or Connect, not in the constructor.
             this.com_port = comPort;
             this.serial_port = null;
-            this.network_strategy = networkStratey;
+            this.network_strategy = networkStrategy;
             this.currentDeviceStatus = DeviceStatus.NONE;
         }
 

@@ -24,7 +24,7 @@ namespace TormeRio.App.Parser.Formatter
         /// unfinished frame at the end (STX with at most 14 characters and no CR yet), or an empty
         /// text. Text before the first STX and broken frames are dropped.
         /// </summary>
-        public List<string> ValidatedAndFormat(ref string data)
+        public List<string> ValidateAndFormat(ref string data)
         {
             var frames = new List<string>();
             string[] parts = data.Split(StartOfText);

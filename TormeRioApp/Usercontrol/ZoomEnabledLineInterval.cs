@@ -5,13 +5,13 @@ namespace TormeRio.App.Usercontrol
     /// <summary>
     /// The number box in which a chart line's zoomed interval is edited.
     /// </summary>
-    public class ZoomEnabledLineInteval : NumericTextBox
+    public class ZoomEnabledLineInterval : NumericTextBox
     {
         public static readonly DependencyProperty ZoomedEnabledIntervalProperty = DependencyProperty.Register(
-            "ZoomedEnabledInterval", typeof(double), typeof(ZoomEnabledLineInteval),
-            new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((ZoomEnabledLineInteval)d).Value = (double)e.NewValue));
+            "ZoomedEnabledInterval", typeof(double), typeof(ZoomEnabledLineInterval),
+            new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((ZoomEnabledLineInterval)d).Value = (double)e.NewValue));
 
-        public ZoomEnabledLineInteval()
+        public ZoomEnabledLineInterval()
         {
             IsDecimal = true;
         }

@@ -5,7 +5,7 @@ namespace TormeRio.App.Network.SampleRate
     /// <summary>
     /// Gives the current sample interval as a TimeSpan.
     /// </summary>
-    public interface ISampleRateReteriver
+    public interface ISampleRateRetriever
     {
         TimeSpan GetSampleRateTime();
     }

@@ -6,7 +6,7 @@ namespace TormeRio.App.Network.COMPort
     /// <summary>
     /// Finds the COM ports of connected FTDI devices.
     /// </summary>
-    public class FTDIComportcs
+    public class FTDIComPort
     {
         private FTDI myDevice;
         public uint ftdiDeviceCount;
