@@ -112,12 +112,12 @@ namespace LoggerApp
             return fileAppender;
         }
 
-        public static void ClassName(object method)
+        public static void ClassName(object sender)
         {
-            if (method != null)
+            if (sender != null)
             {
                 log4net.NDC.Clear();
-                log = log4net.LogManager.GetLogger(method.ToString()); ;
+                log = log4net.LogManager.GetLogger(sender.ToString()); ;
             }
         }
 

@@ -22,7 +22,7 @@ namespace TormeRio.App
         private void Print(object sender, EventArgs e)
         {
             GridControl.PrintGrid();
-            ChartControl.GetChartImage();
+            ChartControl.PrintChart();
         }
 
         private void AlarmSettings_Click(object sender, RoutedEventArgs e)

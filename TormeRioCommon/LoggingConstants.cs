@@ -343,17 +343,17 @@ namespace TormeRio.Common
             /// </summary>
             public const string AppDataFolderName = "407001-PRO";
             /// <summary>
-            /// The SampleRateAppLog is used as path property for Application logs
+            /// The local application data folder, which holds the application logs
             /// </summary>
-            public static string SampleRateAppLog = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
+            public static string LocalAppDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
             /// <summary>
             /// Application Log File path.
             /// </summary>
-            public static string LogFileName = System.IO.Path.Combine(SampleRateAppLog, AppDataFolderName) + "\\407001Pro.log";
+            public static string LogFileName = System.IO.Path.Combine(LocalAppDataPath, AppDataFolderName) + "\\407001Pro.log";
             /// <summary>
             /// The Sample Rate Trace Log file path.
             /// </summary>
-            public static string SampleRateLogTraceFileName = System.IO.Path.Combine(SampleRateAppLog, AppDataFolderName) + "\\407001ProSampleRateLogTrace.log";
+            public static string SampleRateLogTraceFileName = System.IO.Path.Combine(LocalAppDataPath, AppDataFolderName) + "\\407001ProSampleRateLogTrace.log";
             /// <summary>
             /// PelrariaHelFile
             /// </summary>

@@ -335,15 +335,15 @@ namespace TormeRio.App.AppThread
                             // Takes up to one entry per processor core per pass. An entry whose
                             // time equals the next one is skipped, so a duplicate tick yields one
                             // row.
-                            var primaryQueue = DisplayDataQueue.TryPop();
-                            var secondaryQueue = DisplayDataQueue.TryPeek();
-                            if (primaryQueue.Item1) {
-                                if (secondaryQueue.Item1)
+                            var currentEntry = DisplayDataQueue.TryPop();
+                            var nextEntry = DisplayDataQueue.TryPeek();
+                            if (currentEntry.Item1) {
+                                if (nextEntry.Item1)
                                 {
-                                    if (primaryQueue.Item2 != secondaryQueue.Item2) {
+                                    if (currentEntry.Item2 != nextEntry.Item2) {
                                         processingTasks[i] = taskFactory.StartNew(() =>
                                         {
-                                            AddDataToApplication(new ProcessedDisplayData(primaryQueue.Item2, primaryQueue.Item3));
+                                            AddDataToApplication(new ProcessedDisplayData(currentEntry.Item2, currentEntry.Item3));
                                         });
                                     }
                                     else {
@@ -356,7 +356,7 @@ namespace TormeRio.App.AppThread
                                 {
                                     processingTasks[i] = taskFactory.StartNew(() =>
                                     {
-                                        AddDataToApplication(new ProcessedDisplayData(primaryQueue.Item2, primaryQueue.Item3));
+                                        AddDataToApplication(new ProcessedDisplayData(currentEntry.Item2, currentEntry.Item3));
                                     });
                                 }
                             }
@@ -396,16 +396,16 @@ namespace TormeRio.App.AppThread
         /// <summary>
         /// Add Display Data to the application by Running threads with the help of complete channel data.
         /// </summary>
-        private void AddDataToApplication(ProcessedDisplayData dictionaryInQueue)
+        private void AddDataToApplication(ProcessedDisplayData displayData)
         {
             try
             {
-                if (dictionaryInQueue != null)
+                if (displayData != null)
                 {
                     // Runs asynchronously; the row number is read now, so concurrent calls may
                     // compute the same count. DataProcessed receives the result.
-                    gridDataDelegate.BeginInvoke(dictionaryInQueue.GetData,
-                        dictionaryInQueue.GetSampleRateDateTime,
+                    gridDataDelegate.BeginInvoke(displayData.GetData,
+                        displayData.GetSampleRateDateTime,
                         currentAlarmValidator,
                         requiredChannelData.Count + 1,
                         DataProcessed,
@@ -507,10 +507,10 @@ namespace TormeRio.App.AppThread
                     // completion order differs from record order.
                     if (CurrentImportDataProcessed.Count >= ImportCount)
                     {
-                        var varDataProcessed = CurrentImportDataProcessed.OrderBy(a => a.GetDateTime);
+                        var orderedResults = CurrentImportDataProcessed.OrderBy(a => a.GetDateTime);
                         int currentRowCount = 0;
 
-                        foreach (GridDataProcessed processedData in varDataProcessed)
+                        foreach (GridDataProcessed processedData in orderedResults)
                         {
                             currentRowCount += 1;
                             UpdateLiveData(processedData, currentRowCount);

@@ -42,7 +42,7 @@ namespace TormeRio.App.Converter
                 row[DisplayConstants.ChannelNameStartsWith + channel.Key + DisplayConstants.ChannelUnitDisplay] = channel.Value.Unit;
                 try
                 {
-                    channel.Value.AlarmValue = validator.isAboveLimit(channel.Key, channel.Value.Value);
+                    channel.Value.AlarmValue = validator.GetAlarmLimit(channel.Key, channel.Value.Value);
                 }
                 catch (FormatException ex)
                 {

@@ -12,7 +12,7 @@ namespace TormeRio.App.Converter
         /// The format a time text was written in: the 12-hour one when it ends with AM or PM, else
         /// the 24-hour one.
         /// </summary>
-        public static string PredicateTimeFormat(string timeText)
+        public static string DetectTimeFormat(string timeText)
         {
             string time = (timeText ?? string.Empty).Trim();
             return time.EndsWith(SampleRateConstants.TimeFormatAM, StringComparison.OrdinalIgnoreCase)

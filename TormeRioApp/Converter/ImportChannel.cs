@@ -61,7 +61,7 @@ namespace TormeRio.App.Converter
                     }
                 }
                 DateTime dateTime = DateTime.ParseExact(dateText, DisplayConstants.DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces)
-                    .Add(DateTime.ParseExact(timeText, ChannelConvertor.PredicateTimeFormat(timeText), CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces).TimeOfDay);
+                    .Add(DateTime.ParseExact(timeText, ChannelConvertor.DetectTimeFormat(timeText), CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces).TimeOfDay);
                 foreach (ChannelData channel in channels.Values)
                     channel.DeviceDateTime = dateTime;
                 return new ImportDataProcessed(gridData, channels, dateTime);

@@ -24,14 +24,14 @@ namespace TormeRio.App.Converter
             //1: Enumeratre to all records
             foreach(DisplayData row in Data)
             {
-                List<string> channelsAvailables = row.GetDynamicMemberNames().ToList();
+                List<string> columnNames = row.GetDynamicMemberNames().ToList();
                 //2: Populate channels up to the new channel value
                 for (int channelCount = 1; channelCount <= newChannelValue; channelCount++)
                 {
                     // Both lookups search for the Value column, so a channel counts as present
                     // when its Value column exists; its Unit column is not checked.
-                    string availableChannelValues = channelsAvailables.Find(column => column.Equals("Ch" + channelCount + "\nValue"));
-                    string availableChannelUnits = channelsAvailables.Find(column => column.Equals("Ch" + channelCount + "\nValue"));
+                    string availableChannelValues = columnNames.Find(column => column.Equals("Ch" + channelCount + "\nValue"));
+                    string availableChannelUnits = columnNames.Find(column => column.Equals("Ch" + channelCount + "\nValue"));
                     //3: Populate new collection row if channel is not available.
                     if (String.IsNullOrEmpty(availableChannelValues) && String.IsNullOrEmpty(availableChannelUnits))
                     {

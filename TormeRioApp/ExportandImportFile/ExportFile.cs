@@ -21,7 +21,7 @@ namespace TormeRio.App.ExportandImportFile
         /// The columns are every column of any row, in the order first met; a row without one of
         /// them gets a blank cell. A file that cannot be written is logged and left as it was.
         /// </summary>
-        public static void ListToDataTable(ObservableCollection<DisplayData> rows, string fileName)
+        public static void WriteCsvFile(ObservableCollection<DisplayData> rows, string fileName)
         {
             try
             {

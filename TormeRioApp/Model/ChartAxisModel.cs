@@ -100,7 +100,7 @@ namespace TormeRio.App.Model
                 return false;
             }
             //if range less than minrangevalue
-            if (rangecalculator())
+            if (IsRangeBelowMinimum())
             {
                 MessageBox.Show(Resources.RangeMinY_Axis, Resources.Information, MessageBoxButton.OK, MessageBoxImage.Information);
                 return false;
@@ -115,10 +115,10 @@ namespace TormeRio.App.Model
         }
 
         /// <summary>
-        /// Range value calculation
+        /// True when the range is below MinRangeValue percent of High.
         /// </summary>
         /// <returns></returns>
-        private bool rangecalculator()
+        private bool IsRangeBelowMinimum()
         {
             // MinRangeValue is a whole-number percentage of High that Range must reach. With 10
             // and High 500, any range below 50 is rejected. The division is integer, so 10% of 55

@@ -133,7 +133,7 @@ namespace TormeRio.App.Model
                 // With no validator the call yields null and the state falls back to AlarmLimit 0.
                 // The value is sent as ChartValue text, so an unparseable reading is checked as
                 // "0".
-                data.ChrtProperties.IsOverLimit = (AlarmLimit)(currentalarmValidator?.isAboveLimit(data.ChannelID, Convert.ToString(data.ChartValue)) ?? 0);
+                data.ChrtProperties.IsOverLimit = (AlarmLimit)(currentalarmValidator?.GetAlarmLimit(data.ChannelID, Convert.ToString(data.ChartValue)) ?? 0);
                 channel.Add(data);
                 channel.ResumeNotifications();
                 //now remove the old data points

@@ -114,7 +114,7 @@ namespace TormeRio.App.Model
                             // The two sides are parsed differently. This row's format is chosen
                             // from its own text, while the argument's text must match
                             // App.TimeFormat exactly or ParseExact throws.
-                            var firstdatetime = DateTime.ParseExact(Convert.ToString(this[columnname]), ChannelConvertor.PredicateTimeFormat(Convert.ToString(this[columnname])), CultureInfo.InvariantCulture);
+                            var firstdatetime = DateTime.ParseExact(Convert.ToString(this[columnname]), ChannelConvertor.DetectTimeFormat(Convert.ToString(this[columnname])), CultureInfo.InvariantCulture);
                             var seconddatetime = DateTime.ParseExact(secondData[columnname].ToString(), App.TimeFormat, CultureInfo.InvariantCulture);
                             boolresults.Add(firstdatetime.TimeOfDay.Subtract(seconddatetime.TimeOfDay).TotalSeconds.Equals(0));
                         }

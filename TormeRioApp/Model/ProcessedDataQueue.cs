@@ -79,13 +79,13 @@ namespace TormeRio.App.Model
                     {
                         // The dictionary is sorted by key, so First() is always the earliest
                         // sample time; popping drains samples in time order.
-                        KeyValuePair<DateTime, SortedDictionary<int, ChannelData>> tmp = data.First();
+                        KeyValuePair<DateTime, SortedDictionary<int, ChannelData>> oldest = data.First();
                         fResult = new Tuple<bool, DateTime, SortedDictionary<int, ChannelData>>
-                            (true, tmp.Key, tmp.Value);
+                            (true, oldest.Key, oldest.Value);
 
                         // Removal happens under the same lock as the read, so two threads can
                         // never pop the same entry.
-                        data.Remove(tmp.Key);
+                        data.Remove(oldest.Key);
                     }
                 }
             }
@@ -114,8 +114,8 @@ namespace TormeRio.App.Model
 
                     // Unlike TryPop, the entry stays in the queue; the returned inner dictionary
                     // is the stored one, so changes made to it show up in the queued sample.
-                    KeyValuePair<DateTime, SortedDictionary<int, ChannelData>> tmp = data.First();
-                    return new Tuple<bool, DateTime, SortedDictionary<int, ChannelData>>(true, tmp.Key, tmp.Value);
+                    KeyValuePair<DateTime, SortedDictionary<int, ChannelData>> oldest = data.First();
+                    return new Tuple<bool, DateTime, SortedDictionary<int, ChannelData>>(true, oldest.Key, oldest.Value);
                 }
             }
             catch (Exception ex)

@@ -54,14 +54,14 @@ namespace TormeRio.App.Print
                 (capabilities.PageImageableArea.ExtentHeight - PagePadding) / element.ActualHeight);
             element.LayoutTransform = new ScaleTransform(scale, scale);
 
-            var sz = new System.Windows.Size(capabilities.PageImageableArea.ExtentWidth - PagePadding,
+            var imageableSize = new System.Windows.Size(capabilities.PageImageableArea.ExtentWidth - PagePadding,
                 capabilities.PageImageableArea.ExtentHeight - PagePadding);
             // This second layout pass applies the LayoutTransform, so DesiredSize below is the
             // scaled size.
-            element.Measure(sz);
+            element.Measure(imageableSize);
             element.Arrange(new Rect(
                 new System.Windows.Point(capabilities.PageImageableArea.OriginWidth,
-                    capabilities.PageImageableArea.OriginHeight), sz));
+                    capabilities.PageImageableArea.OriginHeight), imageableSize));
 
             var printableSize = new System.Windows.Size(dialog.PrintableAreaWidth, PaperHeight);
 
@@ -69,11 +69,11 @@ namespace TormeRio.App.Print
 
             FixedDocument document = new FixedDocument();
 
-            double pageHeight = element.DesiredSize.Height;
+            double scaledHeight = element.DesiredSize.Height;
             // The first slice starts at -PagePadding, so the top edge of the first page is left
             // blank. Each later slice moves down by PaperHeight, and the loop ends once y reaches
             // the scaled height.
-            for (var y = -PagePadding; y < pageHeight; y += overlap.Height)
+            for (var y = -PagePadding; y < scaledHeight; y += overlap.Height)
             {
                 // With Stretch.None and an absolute Viewbox, the slice is drawn at its own size.
                 // The -ViewboxOffset on X shifts the content right by that amount, leaving a

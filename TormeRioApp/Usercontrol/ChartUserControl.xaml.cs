@@ -27,7 +27,7 @@ namespace TormeRio.App.Usercontrol
         /// The preview covers grdChartControl, so the Y-axis group box is printed along with the
         /// chart.
         /// </summary>
-        public void GetChartImage()
+        public void PrintChart()
         {
             PrintExtensions.PrintPreviewChart(grdChartControl);
         }
@@ -81,7 +81,7 @@ namespace TormeRio.App.Usercontrol
         /// <summary>
         /// A double-click resets the point size but not the zoom.
         /// </summary>
-        private void lv_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void ChartScrollViewer_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             App.DefaultEllipse = 7;
         }

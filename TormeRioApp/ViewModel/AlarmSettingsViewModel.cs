@@ -75,16 +75,16 @@ namespace TormeRio.App.ViewModel
                 }
             }
         }
-        private ICommand alarmannotationcmd;
+        private ICommand saveAlarmAnnotationsCommand;
         public ICommand SaveAlarmAnnotations
         {
             get
             {
-                if (alarmannotationcmd == null)
+                if (saveAlarmAnnotationsCommand == null)
                 {
-                    alarmannotationcmd = new RelayCommand(param => this.SaveAlarmAnnotation(param));
+                    saveAlarmAnnotationsCommand = new RelayCommand(param => this.SaveAlarmAnnotation(param));
                 }
-                return alarmannotationcmd;
+                return saveAlarmAnnotationsCommand;
             }
         }
 
@@ -97,19 +97,19 @@ namespace TormeRio.App.ViewModel
         /// </summary>
         private void SaveAlarmAnnotation(object CommandParameters)
         {
-            bool Flag = true;
+            bool allLimitsValid = true;
             foreach (var v in AnnotationAlarmModelUI.AlarmSettings)
             {
                 if (v.Value.HighAlarm < v.Value.LowAlarm)
                 {
                     MessageBox.Show(Resources.AlarmValidationMessage + v.Key, Resources.Information, MessageBoxButton.OK, MessageBoxImage.Warning);
-                    Flag = false;
+                    allLimitsValid = false;
                     // Stops at the first failing channel, so only that channel number is shown in
                     // the warning.
                     break;
                 }
             }
-            if (Flag)
+            if (allLimitsValid)
             {
                 // Each value is cloned, so later edits in the dialog do not change the committed
                 // limits until the next save.
@@ -121,7 +121,7 @@ namespace TormeRio.App.ViewModel
                 MessageBox.Show(Resources.AnnotationSaveMessage, Resources.Information, MessageBoxButton.OK, MessageBoxImage.Information);
                 // Raised only after the committed set is replaced, so listeners read the new
                 // limits.
-                RaiseAlarmSettingsChangedEventArgs(new EventArgs());
+                RaiseAlarmSettingsChangedEvent(new EventArgs());
                 // The parameter is cast to Window, so any other non-null type throws here.
                 if (CommandParameters != null)
                 {
@@ -143,7 +143,7 @@ namespace TormeRio.App.ViewModel
                 AnnotationAlarmModelUI.AlarmSettings.Add(v.Key, (AlarmSettingsModel)v.Value.Clone());
             }
         }
-        private void RaiseAlarmSettingsChangedEventArgs(EventArgs e)
+        private void RaiseAlarmSettingsChangedEvent(EventArgs e)
         {
             AlarmSettingsChangedEvent?.Invoke(this, e);
         }

@@ -39,18 +39,18 @@ namespace TormeRio.App.ViewModel
         /// The low limit is checked first, so a value below the low limit is reported as Lower even
         /// when the limits are inverted. Values equal to either limit count as Normal.
         /// </summary>
-        public AlarmLimit isAboveLimit(Double chartValue)
+        public AlarmLimit GetAlarmLimit(Double chartValue)
         {
-            AlarmLimit isAlarm = AlarmLimit.Normal;
+            AlarmLimit alarmLimit = AlarmLimit.Normal;
             if (chartValue < objAlarm.LowAlarm)
             {               
-                isAlarm = AlarmLimit.Lower;
+                alarmLimit = AlarmLimit.Lower;
             }
             else if (chartValue > objAlarm.HighAlarm)
             {               
-                isAlarm = AlarmLimit.Upper;
+                alarmLimit = AlarmLimit.Upper;
             }
-            return isAlarm;
+            return alarmLimit;
         }
     }
 }

@@ -63,12 +63,12 @@ namespace TormeRio.App.ViewModel
             {
                 foreach (KeyValuePair<int, ChannelData> val in data.GetData)
                 {
-                    ChannelData temp = new ChannelData();
-                    temp = val.Value;
-                    temp.AlarmValue = alarmValidator.isAboveLimit(temp.ChannelID, val.Value.Value);
+                    ChannelData channelData = new ChannelData();
+                    channelData = val.Value;
+                    channelData.AlarmValue = alarmValidator.GetAlarmLimit(channelData.ChannelID, val.Value.Value);
                     // Add throws on a repeated key. The catch logs how many were added so far and
                     // drops the rest of the batch.
-                    LastChannelData.Add(val.Key, temp);
+                    LastChannelData.Add(val.Key, channelData);
                 }
             }
             catch (Exception ex)

@@ -35,7 +35,7 @@ namespace TormeRio.App.ViewModel
 
         private bool promptMode;
         private IAlarmValidator alarmValidator;
-        private ImportChannel importChannelData;
+        private ImportChannel importChannel;
         private ImportChannel.GridImportDataDelegate importDataDelegate;
         #endregion Private Members
 
@@ -57,10 +57,10 @@ namespace TormeRio.App.ViewModel
             // export before shutdown.
             Application.Current.Exit += new ExitEventHandler(Application_Exit);
 
-            importChannelData = new ImportChannel();
+            importChannel = new ImportChannel();
             // Each imported row is converted on a thread-pool thread through BeginInvoke on this
             // delegate. ImportDataProcessed completes each call.
-            importDataDelegate = importChannelData.ConvertColumns;
+            importDataDelegate = importChannel.ConvertColumns;
             GridDataImportChartEvent += new ImportDataDelegate(dataProcessor_GridDataImportChartEvent);
         }
         #endregion Constructor
@@ -98,10 +98,10 @@ namespace TormeRio.App.ViewModel
             {
                 // The delegate that started the call is recovered from AsyncResult. EndInvoke must be
                 // called on it to get the result, and it rethrows any exception from ConvertColumns.
-                var eventProcessor = ((AsyncResult)async).AsyncDelegate as ImportChannel.GridImportDataDelegate;
-                var dataProcessor = eventProcessor.EndInvoke(async);
-                SortedDictionary<int, ChannelData> channel = dataProcessor.GetData;
-                DateTime channelDateTime = dataProcessor.GetDateTime;
+                var convertColumnsDelegate = ((AsyncResult)async).AsyncDelegate as ImportChannel.GridImportDataDelegate;
+                var importedRow = convertColumnsDelegate.EndInvoke(async);
+                SortedDictionary<int, ChannelData> channel = importedRow.GetData;
+                DateTime channelDateTime = importedRow.GetDateTime;
                 //No data to plot then ignore; a row that is not queued no longer counts toward the import
                 if (channel == null || channel.Count == 0 || !DisplayDataQueue.Push(channelDateTime, channel))
                     Interlocked.Decrement(ref ImportCount);
@@ -120,7 +120,7 @@ namespace TormeRio.App.ViewModel
         private void dataProcessor_GridDataImportChartEvent(object sender, AppThread.Events.ImportProgressEventArgs e)
         {
             //It's time to update UI once the file import completed to plot the chart.
-            if (e.processedRowId >= ImportCount)
+            if (e.ProcessedRowCount >= ImportCount)
             {
                 // The status text is formatted before ImportCount is reset below, so it reports
                 // the number of rows that were queued.
@@ -240,7 +240,7 @@ namespace TormeRio.App.ViewModel
             // written.
             if (saveFileDialog.ShowDialog() == true)
             {
-                ExportFile.ListToDataTable(requiredChannelData, saveFileDialog.FileName);
+                ExportFile.WriteCsvFile(requiredChannelData, saveFileDialog.FileName);
             }
         }
 
@@ -294,14 +294,14 @@ namespace TormeRio.App.ViewModel
         /// </summary>
         public bool ImportData()
         {
-            OpenFileDialog op = new OpenFileDialog();
-            op.Filter = "CSV Comma delimited|*.csv|Plain Text|*.txt";
-            if (op.ShowDialog() == true)
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "CSV Comma delimited|*.csv|Plain Text|*.txt";
+            if (openFileDialog.ShowDialog() == true)
             {
                 // Live acquisition stops for the import, and this method does not restart it.
                 StopTimer();
                 ImportFile importFile = new ImportFile();
-                DataTable dt = importFile.ReadCsvFile(op.FileName);
+                DataTable dt = importFile.ReadCsvFile(openFileDialog.FileName);
                 if (dt != null)
                 {
                     CurrentStatus = DeviceStatus.IMPORT;

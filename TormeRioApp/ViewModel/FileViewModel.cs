@@ -111,7 +111,7 @@ namespace TormeRio.App.ViewModel
             ComPortVM.Clear += new EventHandler(ClearContent);
             ComPortVM.ClearImportData += new EventHandler(ClearImportContent);
             ComPortVM.Save += new EventHandler(SaveData);
-            AlarmSettingVM.AlarmSettingsChangedEvent += AlarmVM_AlarmSettingsChangedEvent;
+            AlarmSettingVM.AlarmSettingsChangedEvent += AlarmSettingVM_AlarmSettingsChangedEvent;
         }
         #endregion Constructor
 
@@ -122,11 +122,11 @@ namespace TormeRio.App.ViewModel
         /// <param name="obj"></param>
         public void AlarmAnnotationDisplay(object obj)
         {
-            AlarmAnnotationsConfiguration aac = new AlarmAnnotationsConfiguration();
-            // The dialog edits AlarmSettingVM directly, the same settings that isAboveLimit and
+            AlarmAnnotationsConfiguration alarmSettingsDialog = new AlarmAnnotationsConfiguration();
+            // The dialog edits AlarmSettingVM directly, the same settings that GetAlarmLimit and
             // GetHigh/GetLow read.
-            aac.DataContext = AlarmSettingVM;
-            aac.ShowDialog();
+            alarmSettingsDialog.DataContext = AlarmSettingVM;
+            alarmSettingsDialog.ShowDialog();
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace TormeRio.App.ViewModel
         /// <param name="channelId"></param>
         /// <param name="value"></param>
         /// <returns></returns>
-        public AlarmLimit isAboveLimit(int channelId, string value)
+        public AlarmLimit GetAlarmLimit(int channelId, string value)
         {
             // Returns Lower below the low limit, Upper above the high limit, and Normal otherwise.
             // The comparisons are strict, so a value equal to a limit is Normal. For example, with
@@ -292,7 +292,7 @@ namespace TormeRio.App.ViewModel
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void AlarmVM_AlarmSettingsChangedEvent(object sender, EventArgs e)
+        private void AlarmSettingVM_AlarmSettingsChangedEvent(object sender, EventArgs e)
         {          
              // Assigning the property to itself runs its setter again for every series, so each
              // series can react to the changed limits.
@@ -307,7 +307,7 @@ namespace TormeRio.App.ViewModel
         #region Destructor
         ~FileViewModel()
         {
-            AlarmSettingVM.AlarmSettingsChangedEvent -= AlarmVM_AlarmSettingsChangedEvent;
+            AlarmSettingVM.AlarmSettingsChangedEvent -= AlarmSettingVM_AlarmSettingsChangedEvent;
         }
         #endregion Destructor
     }

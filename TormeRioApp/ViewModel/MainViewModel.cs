@@ -63,7 +63,7 @@ namespace TormeRio.App.ViewModel
             screenLeft = GetScreenLeft();
             screenTop = GetScreenTop();
             statusBarMessages = new ObservableCollection<string>();
-            notificationScheduler = new NotificationScheduler(new EmailNotificationSetting(ConfigureEmailSetting()), new SmtpEmailNotification());
+            notificationScheduler = new NotificationScheduler(new EmailNotificationSetting(EmailSettingFilePath()), new SmtpEmailNotification());
         }
         #endregion
         #region Methods
@@ -84,7 +84,7 @@ namespace TormeRio.App.ViewModel
         /// <param name="obj">The object.</param>
         private void EmailSettingEvent(object obj)
         {
-            string fileName = ConfigureEmailSetting();
+            string fileName = EmailSettingFilePath();
             NotificationViewModel notificationVM = new NotificationViewModel(new JsonNotifyHelper(fileName), fileName);
             EmailConfiguration emailConfiguration = new EmailConfiguration { DataContext = notificationVM, Owner = Application.Current.MainWindow };
             notificationVM.DataSavedEvent += NotificationDataSavedEvent;
@@ -434,16 +434,16 @@ namespace TormeRio.App.ViewModel
             return windowState;
         }
         /// <summary>
-        /// Configures the email setting.
+        /// Path of the e-mail settings file.
         /// </summary>
         /// <returns></returns>
-        private string ConfigureEmailSetting()
+        private string EmailSettingFilePath()
         {
            // Gives UserApplicationPath\407001-PRO\EmailConfigPath. If EmailConfigPath is rooted,
            // Path.Combine returns it alone.
            return Path.Combine(LoggingConstants.UserApplicationPath, "407001-PRO", Settings.Default.EmailConfigPath);
         }
-        private string ConfigureAlarmSetting()
+        private string AlarmSettingFilePath()
         {
             return Path.Combine(LoggingConstants.UserApplicationPath, "407001-PRO", Settings.Default.AlarmConfigPath);
         }

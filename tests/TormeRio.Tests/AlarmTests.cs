@@ -60,7 +60,7 @@ namespace TormeRio.Tests
         {
             var alarmViewModel = new AlarmViewModel(new Alarm());
 
-            Assert.Equal(expected, alarmViewModel.isAboveLimit(reading));
+            Assert.Equal(expected, alarmViewModel.GetAlarmLimit(reading));
         }
     }
 }

@@ -80,7 +80,7 @@ namespace TormeRio.Tests
                 older
             };
 
-            ExportFile.ListToDataTable(rows, file);
+            ExportFile.WriteCsvFile(rows, file);
             List<ImportDataProcessed> imported = Import();
 
             Assert.Equal(new[] { first, second }, imported.Select(row => row.GetDateTime));

@@ -17,9 +17,9 @@ namespace TormeRio.App.AppThread.Events
         /// <param name="rowProcessedCount">rowProcessedCount</param>
         public ImportProgressEventArgs(int rowProcessedCount)
         {
-            this.processedRowId = rowProcessedCount;
+            this.ProcessedRowCount = rowProcessedCount;
         }
 
-        public Int32 processedRowId { get; }
+        public Int32 ProcessedRowCount { get; }
     }
 }

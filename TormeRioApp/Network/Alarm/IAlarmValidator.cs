@@ -7,7 +7,7 @@ namespace TormeRio.App.Network.Alarm
     /// </summary>
     public interface IAlarmValidator
     {
-        AlarmLimit isAboveLimit(int channelId, string value);
+        AlarmLimit GetAlarmLimit(int channelId, string value);
 
         double GetHigh(int channelId);
 

@@ -80,14 +80,14 @@ namespace TormeRio.App.Network.COMPort
         /// Updates the COM port.
         /// </summary>
         /// <param name="comPort">The COM port.</param>
-        private void updateComPort(string comPort,string ftdiport)
+        private void updateComPort(string comPort,string displayPrefix)
         {
             if (!string.IsNullOrEmpty(comPort))
             {
                 this.list_of_ports.Add(new ComPorts()
                 {
                     Value = comPort,
-                    DisplayValue = ftdiport + comPort
+                    DisplayValue = displayPrefix + comPort
 
                 });
             }

@@ -24,14 +24,14 @@ namespace TormeRio.App.Network.RS232
         /// Initializes a new instance of the <see cref="Rs232Simulator"/> class.
         /// </summary>
         /// <param name="simulationTime">The simulation time.</param>
-        /// <param name="nStrategy">The n strategy.</param>
-        public Rs232Simulator(TimeSpan simulationTime, Strategy.INetworkStrategy nStrategy)
+        /// <param name="networkStrategy">The network strategy.</param>
+        public Rs232Simulator(TimeSpan simulationTime, Strategy.INetworkStrategy networkStrategy)
         {
             // The interval is read each time StartTimer runs. A zero TimeSpan makes Timer.Interval
             // throw there.
             this.simulatorTimeSpan = simulationTime;
             this.currentDeviceStatus = DeviceStatus.NONE;
-            this.networkStrategy = nStrategy;
+            this.networkStrategy = networkStrategy;
 
             this.ComposeData();
 
@@ -79,10 +79,10 @@ namespace TormeRio.App.Network.RS232
         /// <summary>
         /// Replaces the strategy.
         /// </summary>
-        /// <param name="nStrategy">The strategy.</param>
-        public void ReplaceStrategy(Strategy.INetworkStrategy nStrategy)
+        /// <param name="networkStrategy">The strategy.</param>
+        public void ReplaceStrategy(Strategy.INetworkStrategy networkStrategy)
         {
-            this.networkStrategy = nStrategy;
+            this.networkStrategy = networkStrategy;
         }
 
         /// <summary>

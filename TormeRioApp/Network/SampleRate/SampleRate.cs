@@ -24,23 +24,23 @@ namespace TormeRio.App.Network.SampleRate
             var minutesCollection = new ObservableCollection<int>();
             var secondsCollection = new ObservableCollection<int>();
             var hoursCollection = new ObservableCollection<int>();
-            string[] hx;
-            string[] mx;
+            string[] hourValues;
+            string[] minuteOrSecondValues;
 
             // These reads sit outside the try block, so a missing key throws to the caller instead
             // of being logged. Split never returns null, and it returns at least one element.
-            hx = ConfigurationManager.AppSettings["Hours"].ToString().Split(',');
-            mx = ConfigurationManager.AppSettings["MinutesorSeconds"].ToString().Split(',');
+            hourValues = ConfigurationManager.AppSettings["Hours"].ToString().Split(',');
+            minuteOrSecondValues = ConfigurationManager.AppSettings["MinutesorSeconds"].ToString().Split(',');
 
             // A value that does not parse stops filling and is logged. Entries already added stay
             // in the collections, and only the keys added before the failure are returned.
             try
             {
-                if (hx != null)
+                if (hourValues != null)
                 {
-                    if (hx.Length > 0)
+                    if (hourValues.Length > 0)
                     {
-                        foreach (var hours in hx)
+                        foreach (var hours in hourValues)
                         {
                             hoursCollection.Add(Convert.ToInt32(hours));
                         }
@@ -48,11 +48,11 @@ namespace TormeRio.App.Network.SampleRate
                     }
                 }
 
-                if (mx != null)
+                if (minuteOrSecondValues != null)
                 {
-                    if (mx.Length > 0)
+                    if (minuteOrSecondValues.Length > 0)
                     {
-                        foreach (var minutes in mx)
+                        foreach (var minutes in minuteOrSecondValues)
                         {
                             // minutesCollection is filled here but never placed into the result.
                             minutesCollection.Add(Convert.ToInt32(minutes));
@@ -78,16 +78,16 @@ namespace TormeRio.App.Network.SampleRate
         public ObservableCollection<string> LoadSampleRateType()
         {
             ObservableCollection<string> sampleRateTypeCollection = new ObservableCollection<string>();
-            string[] st = ConfigurationManager.AppSettings["SampleRateType"].ToString().Split(',');
+            string[] sampleRateTypes = ConfigurationManager.AppSettings["SampleRateType"].ToString().Split(',');
             try
             {
-                if (st != null)
+                if (sampleRateTypes != null)
                 {
-                    if (st.Length > 0)
+                    if (sampleRateTypes.Length > 0)
                     {
-                        foreach (var srt in st)
+                        foreach (var sampleRateType in sampleRateTypes)
                         {
-                            sampleRateTypeCollection.Add(srt);
+                            sampleRateTypeCollection.Add(sampleRateType);
                         }
                     }
                 }
