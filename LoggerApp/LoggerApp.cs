@@ -180,7 +180,7 @@ namespace LoggerApp
                 strBuilder.Append(" Time: ");
                 strBuilder.Append(DateTime.Now);
 
-		        switch ((LogMessageType)type)
+		        switch (type)
                 {
                     // Warnings and errors both go out at Warn level.
                     case LogMessageType.WarningType:
@@ -240,7 +240,7 @@ namespace LoggerApp
                 }
                 // A file-lock clash with the log4net appender writing to the same file ends up
                 // in the catch below.
-                file_strm = new System.IO.FileStream(string.Format("{0}", LoggingConstants.SampleRateLogTraceFileName), System.IO.FileMode.Append, System.IO.FileAccess.Write);
+                file_strm = new System.IO.FileStream(LoggingConstants.SampleRateLogTraceFileName, System.IO.FileMode.Append, System.IO.FileAccess.Write);
                 System.IO.StreamWriter str_wtr = new System.IO.StreamWriter(file_strm);
                 str_wtr.WriteLine("Message Logged At:" + System.DateTime.Now + " Data is : " + strMessage);
                 str_wtr.Close();

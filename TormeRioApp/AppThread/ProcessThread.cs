@@ -115,11 +115,10 @@ namespace TormeRio.App.AppThread
                         string dataFromQueue;
                         if (receivedRawData.TryDequeue(out dataFromQueue))
                         {
-                            string dataFromDataFormatter = string.Empty;
                             // Any text left over from the last pass is put in front of the new
                             // chunk, so a reading split across two chunks is joined again.
                             concatenatedQueueString.Append(dataFromQueue);
-                            dataFromDataFormatter = string.Copy(concatenatedQueueString.ToString());
+                            string dataFromDataFormatter = concatenatedQueueString.ToString();
                             concatenatedQueueString.Clear();
                             // The formatter gets the text by ref and hands back whatever it did
                             // not use, which is kept for the next pass.
@@ -235,12 +234,10 @@ namespace TormeRio.App.AppThread
 
         protected virtual void ClearChannelObjects()
         {
-            // Pops until empty. Each new dictionary made here is thrown away, because TryPop
-            // overwrites it.
+            // Pops until empty.
             while (!CompleteChannelData.IsEmpty)
             {
-                SortedDictionary<int, ChannelData> sortedDictionary = new SortedDictionary<int, ChannelData>();
-                CompleteChannelData.TryPop(out sortedDictionary);
+                CompleteChannelData.TryPop(out _);
             }
             CurrentChannelData.Clear();
             LastChannelData.Clear();

@@ -69,8 +69,7 @@ namespace TormeRio.App.AppThread
         {
             requiredChannelData = new ObservableCollection<DisplayData>();
             realTimeChartData = new RealTimeChannelData();
-            // Adding 0 seconds has no effect; the value is the current time.
-            alignmentDate = DateTime.Now.AddSeconds(0.0);
+            alignmentDate = DateTime.Now;
             CurrentStatus = DeviceStatus.NONE;
             ChannelDataChangeIdentifier = new DataChangeIdentifier();
             CurrentDataIgnoreFinder = new DataIgnoreFinder();
@@ -208,7 +207,7 @@ namespace TormeRio.App.AppThread
         {
             if (timer.Enabled == false)
             {
-                alignmentDate = DateTime.Now.AddSeconds(0.0);
+                alignmentDate = DateTime.Now;
                 // The interval comes from the sample rate in seconds, e.g. 0.5 s gives 500 ms.
                 // sampleRateValue must be set by ResetTimer before the first start.
                 timer.Interval = TimeSpan.FromSeconds(sampleRateValue).TotalMilliseconds;
@@ -248,7 +247,7 @@ namespace TormeRio.App.AppThread
         {
             try
             {
-                SortedDictionary<int, ChannelData> dictionaryInQueue = new SortedDictionary<int, ChannelData>();
+                SortedDictionary<int, ChannelData> dictionaryInQueue;
                 // Only the newest set on the stack is used for this tick; anything older is
                 // cleared once a row is queued.
                 if (!(CompleteChannelData.IsEmpty) && CompleteChannelData.TryPop(out dictionaryInQueue))
@@ -305,8 +304,7 @@ namespace TormeRio.App.AppThread
             {
                 if (!CompleteChannelData.IsEmpty)
                 {
-                    SortedDictionary<int, ChannelData> firstDataInQueue = new SortedDictionary<int, ChannelData>();
-                    CompleteChannelData.TryPop(out firstDataInQueue);
+                    CompleteChannelData.TryPop(out SortedDictionary<int, ChannelData> firstDataInQueue);
                     DisplayDataQueue.Push(DateTime.Now, firstDataInQueue);
                     result = false;
                 }
@@ -539,11 +537,11 @@ namespace TormeRio.App.AppThread
                 {
                     // Formatting with App.TimeFormat and parsing back drops precision beyond that
                     // format, e.g. milliseconds when the format stops at seconds.
-                    realTimeChartData.XAxisDateTime = new DateTime(DateTime.Parse(alignmentDateCopy.ToString(App.TimeFormat)).Ticks);
+                    realTimeChartData.XAxisDateTime = DateTime.Parse(alignmentDateCopy.ToString(App.TimeFormat));
                     foreach (KeyValuePair<int, ChannelData> Channel in dataToConvert)
                     {
                         Channel.Value.Display = true;
-                        Channel.Value.ChannelDateTime = new DateTime(DateTime.Parse(alignmentDateCopy.ToString(App.TimeFormat)).Ticks);
+                        Channel.Value.ChannelDateTime = DateTime.Parse(alignmentDateCopy.ToString(App.TimeFormat));
                         realTimeChartData.UpdateChannel(Channel.Value, Channel.Key);
                     }
                 }

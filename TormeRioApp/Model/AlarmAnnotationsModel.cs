@@ -16,10 +16,9 @@ namespace TormeRio.App.Model {
         }
 
         public double GetHigh(int ChannelID) {
-            AlarmSettingsModel alarmData = new AlarmSettingsModel();
+            AlarmSettingsModel alarmData;
             double highAlarm = 0;
-            // TryGetValue replaces alarmData. A missing channel returns 0, so callers can't tell
-            // it apart from a limit set to 0.
+            // A missing channel returns 0, so callers can't tell it apart from a limit set to 0.
             if (alarmSettings.TryGetValue(ChannelID,out alarmData)) {
                 highAlarm = alarmData.HighAlarm;
             }
@@ -27,7 +26,7 @@ namespace TormeRio.App.Model {
         }
 
         public double GetLow(int ChannelID) {
-            AlarmSettingsModel alarmData = new AlarmSettingsModel();
+            AlarmSettingsModel alarmData;
             double lowAlarm = 0;
             // Same fallback as GetHigh: an unknown channel gives a low limit of 0.
             if (alarmSettings.TryGetValue(ChannelID, out alarmData)) {

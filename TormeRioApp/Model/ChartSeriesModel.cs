@@ -130,10 +130,10 @@ namespace TormeRio.App.Model
                 // The alarm state is set before the add, so the chart sees it when the point first
                 // appears.
                 channel.SuspendNotifications();
-                // With no validator the call yields null and the state falls back to AlarmLimit 0.
+                // With no validator the call yields null and the state falls back to AlarmLimit.Normal.
                 // The value is sent as ChartValue text, so an unparseable reading is checked as
                 // "0".
-                data.ChrtProperties.IsOverLimit = (AlarmLimit)(currentalarmValidator?.GetAlarmLimit(data.ChannelID, Convert.ToString(data.ChartValue)) ?? 0);
+                data.ChrtProperties.IsOverLimit = currentalarmValidator?.GetAlarmLimit(data.ChannelID, Convert.ToString(data.ChartValue)) ?? AlarmLimit.Normal;
                 channel.Add(data);
                 channel.ResumeNotifications();
                 //now remove the old data points

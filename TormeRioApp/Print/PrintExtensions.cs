@@ -65,15 +65,13 @@ namespace TormeRio.App.Print
 
             var printableSize = new System.Windows.Size(dialog.PrintableAreaWidth, PaperHeight);
 
-            var overlap = new System.Windows.Size(dialog.PrintableAreaWidth, PaperHeight);
-
             FixedDocument document = new FixedDocument();
 
             double scaledHeight = element.DesiredSize.Height;
             // The first slice starts at -PagePadding, so the top edge of the first page is left
             // blank. Each later slice moves down by PaperHeight, and the loop ends once y reaches
             // the scaled height.
-            for (var y = -PagePadding; y < scaledHeight; y += overlap.Height)
+            for (var y = -PagePadding; y < scaledHeight; y += printableSize.Height)
             {
                 // With Stretch.None and an absolute Viewbox, the slice is drawn at its own size.
                 // The -ViewboxOffset on X shifts the content right by that amount, leaving a
@@ -85,7 +83,7 @@ namespace TormeRio.App.Print
                     AlignmentY = AlignmentY.Center,
                     ViewboxUnits = BrushMappingMode.Absolute,
                     TileMode = TileMode.None,
-                    Viewbox = new Rect(-ViewboxOffset, y, overlap.Width, overlap.Height)
+                    Viewbox = new Rect(-ViewboxOffset, y, printableSize.Width, printableSize.Height)
                 };
 
                 PageContent page = new PageContent();
@@ -98,8 +96,8 @@ namespace TormeRio.App.Print
                 Canvas canvas = new Canvas();
                 FixedPage.SetLeft(canvas, capabilities.PageImageableArea.OriginWidth);
                 FixedPage.SetTop(canvas, capabilities.PageImageableArea.OriginHeight);
-                canvas.Width = overlap.Width;
-                canvas.Height = overlap.Height;
+                canvas.Width = printableSize.Width;
+                canvas.Height = printableSize.Height;
                 canvas.Background = brush;
 
                 pageFixed.Children.Add(canvas);

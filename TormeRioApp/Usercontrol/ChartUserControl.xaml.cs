@@ -38,8 +38,7 @@ namespace TormeRio.App.Usercontrol
             Ellipse el = sender as Ellipse;
             // A point's DataContext is the Telerik DataPoint. If its DataItem is not a
             // ChannelData, item is null.
-            var i = ((FrameworkElement)sender).DataContext;
-            var item = ((Telerik.Charting.DataPoint)i).DataItem as ChannelData;
+            var item = ((Telerik.Charting.DataPoint)((FrameworkElement)sender).DataContext).DataItem as ChannelData;
 
             el.ToolTip = item.Value + item.Unit +Environment.NewLine + item.ChannelDateTime.ToString(App.TimeFormat);
         }

@@ -63,8 +63,7 @@ namespace TormeRio.App.ViewModel
             {
                 foreach (KeyValuePair<int, ChannelData> val in data.GetData)
                 {
-                    ChannelData channelData = new ChannelData();
-                    channelData = val.Value;
+                    ChannelData channelData = val.Value;
                     channelData.AlarmValue = alarmValidator.GetAlarmLimit(channelData.ChannelID, val.Value.Value);
                     // Add throws on a repeated key. The catch logs how many were added so far and
                     // drops the rest of the batch.

@@ -215,7 +215,7 @@ namespace TormeRio.App.ViewModel
             // The comparisons are strict, so a value equal to a limit is Normal. For example, with
             // low 10 and high 50: 9.5 gives Lower, 50 gives Normal, 50.1 gives Upper.
             AlarmLimit alarmLimit = AlarmLimit.Normal;
-            AlarmSettingsModel settingsModel = new AlarmSettingsModel();
+            AlarmSettingsModel settingsModel;
             
             //Check for special cases, the blank reading first
             if(string.IsNullOrEmpty(value) || value.Contains("S") || value.Contains("L") || value.Contains("F") || value.Contains("C") || value.Contains("---"))

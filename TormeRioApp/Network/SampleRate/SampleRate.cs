@@ -29,8 +29,8 @@ namespace TormeRio.App.Network.SampleRate
 
             // These reads sit outside the try block, so a missing key throws to the caller instead
             // of being logged. Split never returns null, and it returns at least one element.
-            hourValues = ConfigurationManager.AppSettings["Hours"].ToString().Split(',');
-            minuteOrSecondValues = ConfigurationManager.AppSettings["MinutesorSeconds"].ToString().Split(',');
+            hourValues = ConfigurationManager.AppSettings["Hours"].Split(',');
+            minuteOrSecondValues = ConfigurationManager.AppSettings["MinutesorSeconds"].Split(',');
 
             // A value that does not parse stops filling and is logged. Entries already added stay
             // in the collections, and only the keys added before the failure are returned.
@@ -78,7 +78,7 @@ namespace TormeRio.App.Network.SampleRate
         public ObservableCollection<string> LoadSampleRateType()
         {
             ObservableCollection<string> sampleRateTypeCollection = new ObservableCollection<string>();
-            string[] sampleRateTypes = ConfigurationManager.AppSettings["SampleRateType"].ToString().Split(',');
+            string[] sampleRateTypes = ConfigurationManager.AppSettings["SampleRateType"].Split(',');
             try
             {
                 if (sampleRateTypes != null)
