@@ -23,6 +23,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows;
 using Timer = System.Timers.Timer;
+using TormeRio.Common.Constants;
 
 namespace TormeRio.App.AppThread
 {
@@ -78,7 +79,7 @@ namespace TormeRio.App.AppThread
             // row is shown.
             maximumWaitTime = Settings.Default.MaxWaitCount != 0
                 ? Settings.Default.MaxWaitCount
-                : 10;
+                : SampleRateConstants.DefaultMaxWaitTime;
             objDataLogger = new DataLogger(this);
             timer = new Timer();
             // Background thread, so it does not keep the process alive on exit; it loops until

@@ -4,6 +4,7 @@ using System.Windows.Input;
 using TormeRio.Common.Common;
 using TormeRio.App.Properties;
 using System.Windows;
+using TormeRio.Common.Constants;
 namespace TormeRio.App.Model
 {
     /// <summary>
@@ -31,7 +32,7 @@ namespace TormeRio.App.Model
         /// <summary>
         /// Index 0, 1 and 2 pick marker diameters 4, 7 and 10. Both start at the saved size.
         /// </summary>
-        private int selectedEllipseSizeIndex = Properties.Settings.Default.EllipseSize == 4 ? 0 : Properties.Settings.Default.EllipseSize == 7 ? 1 : 2;
+        private int selectedEllipseSizeIndex = Properties.Settings.Default.EllipseSize == ChartConstants.SmallEllipse ? 0 : Properties.Settings.Default.EllipseSize == ChartConstants.MediumEllipse ? 1 : 2;
         public int SelectedEllipseSizeIndex
         {
             get { return selectedEllipseSizeIndex; }
@@ -85,7 +86,7 @@ namespace TormeRio.App.Model
                 OnPropertyChanged("LowAlarm");
                 OnPropertyChanged("HighAlarm");
                 // Any index other than 0 or 1 gives 10. For example, index 5 gives 10.
-                HeightandWidthofEllipse = selectedEllipseSizeIndex == 0 ? 4 : selectedEllipseSizeIndex == 1 ? 7 : 10;
+                HeightandWidthofEllipse = selectedEllipseSizeIndex == 0 ? ChartConstants.SmallEllipse : selectedEllipseSizeIndex == 1 ? ChartConstants.MediumEllipse : ChartConstants.HighEllipse;
                 // Keeps the chosen size in user settings so it is there on the next start.
                 Properties.Settings.Default.EllipseSize = HeightandWidthofEllipse;
                 App.DefaultEllipse = HeightandWidthofEllipse;

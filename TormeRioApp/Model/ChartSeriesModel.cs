@@ -6,6 +6,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Telerik.Windows.Data;
+using TormeRio.Common.Constants;
 namespace TormeRio.App.Model
 {
     /// <summary>
@@ -179,7 +180,7 @@ namespace TormeRio.App.Model
         /// </summary>
         private void RemoveOldDataPoints(DateTime currentChannelDateTime)
         {
-            if (this.channel.Count > 1000)
+            if (this.channel.Count > DisplayConstants.ChartMaximumDataPoints)
             {
                 this.channel.RemoveAt(0);
             }

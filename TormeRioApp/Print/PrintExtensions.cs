@@ -16,6 +16,7 @@ using TormeRio.App.Properties;
 using Brushes = System.Windows.Media.Brushes;
 using FixedDocument = System.Windows.Documents.FixedDocument;
 using Path = System.IO.Path;
+using TormeRio.Common.Constants;
 
 namespace TormeRio.App.Print
 {
@@ -27,7 +28,7 @@ namespace TormeRio.App.Print
     {
         private const double PagePadding = 100d;
         private const double ViewboxOffset = 20d;
-        private const double PaperHeight = 793.92;
+        private const double PaperHeight = ChartConstants.Pageheight;
 
         /// <summary>
         /// Forces landscape, scales the element to fit the imageable area minus PagePadding, then

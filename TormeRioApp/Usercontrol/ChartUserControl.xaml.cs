@@ -8,6 +8,7 @@ using TormeRio.App.Print;
 using TormeRio.App.Properties;
 using TormeRio.App.ViewModel;
 using Telerik.Windows.Controls.ChartView;
+using TormeRio.Common.Constants;
 
 namespace TormeRio.App.Usercontrol
 {
@@ -54,7 +55,7 @@ namespace TormeRio.App.Usercontrol
             // default of 7.
             grdChart.Zoom = new Size(1,1);
             grdChart.PanOffset = new Point(0,0);
-            App.DefaultEllipse = 7;
+            App.DefaultEllipse = ChartConstants.MediumEllipse;
         }
 
         private void grdChart_ZoomChanged(object sender, ChartZoomChangedEventArgs e)
@@ -73,7 +74,7 @@ namespace TormeRio.App.Usercontrol
                 // Smaller steps, including zoom out, scale by 100/7 and apply only within 7 to 25.
                 // For example, a change of -0.07 takes 1 off.
                 var ellipseSize = App.DefaultEllipse + (height / 7 * 100);
-                App.DefaultEllipse = ellipseSize <= 25 && ellipseSize >= 7 ? ellipseSize : App.DefaultEllipse;
+                App.DefaultEllipse = ellipseSize <= ChartConstants.MaxEllipse && ellipseSize >= ChartConstants.MediumEllipse ? ellipseSize : App.DefaultEllipse;
             }
         }
 
@@ -82,7 +83,7 @@ namespace TormeRio.App.Usercontrol
         /// </summary>
         private void ChartScrollViewer_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            App.DefaultEllipse = 7;
+            App.DefaultEllipse = ChartConstants.MediumEllipse;
         }
     }
 }

@@ -12,6 +12,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Windows;
+using TormeRio.Common.Constants;
 
 namespace TormeRio.App.ViewModel
 {    
@@ -382,7 +383,7 @@ namespace TormeRio.App.ViewModel
         private double GetScreenWidth()
         {
             // Defaults when no configurator is set: 300 by 300 at left 100, top 100, maximized.
-            double width = 300;
+            double width = ConfigurationConstants.Width;
             if (App.UserConfigurator != null)
                 width = App.UserConfigurator.GetConfiguration().Width;
             return width;
@@ -393,7 +394,7 @@ namespace TormeRio.App.ViewModel
         /// <returns></returns>
         private double GetScreenHeight()
         {
-            double height = 300;
+            double height = ConfigurationConstants.Height;
             if (App.UserConfigurator != null)
                 height = App.UserConfigurator.GetConfiguration().Height;
             return height;
@@ -405,7 +406,7 @@ namespace TormeRio.App.ViewModel
         /// <returns></returns>
         private double GetScreenTop()
         {
-            double top =100;
+            double top = ConfigurationConstants.Top;
             if (App.UserConfigurator != null)
                 top = App.UserConfigurator.GetConfiguration().Top;
             return top;
@@ -416,7 +417,7 @@ namespace TormeRio.App.ViewModel
         /// <returns></returns>
         private double GetScreenLeft()
         {
-            double left = 100;
+            double left = ConfigurationConstants.Left;
             if (App.UserConfigurator != null)
                 left = App.UserConfigurator.GetConfiguration().Left;
             return left;

@@ -1,4 +1,5 @@
 using TormeRio.App.Properties;
+using TormeRio.Common.Constants;
 
 namespace TormeRio.App.Print.Chart
 {
@@ -13,7 +14,7 @@ namespace TormeRio.App.Print.Chart
         /// </summary>
         public long LoadHighValue()
         {
-            long highVal = 100;
+            long highVal = ChartConstants.DefaultAxisMax;
 
             if (Settings.Default.YaxisMax != 0)
             {
@@ -28,7 +29,7 @@ namespace TormeRio.App.Print.Chart
         /// </summary>
         public long LoadLowValue()
         {
-            long lowVal = 0;
+            long lowVal = ChartConstants.DefaultAxisMin;
 
             if (Settings.Default.YaxisMin != 0)
             {
@@ -43,7 +44,7 @@ namespace TormeRio.App.Print.Chart
         /// </summary>
         public long LoadRangeValue()
         {
-            long rangeVal = 25;
+            long rangeVal = ChartConstants.DefaultAxisRange;
 
             if (Settings.Default.YaxisRange != 0)
             {

@@ -3,6 +3,7 @@ using Newtonsoft.Json;
 using System;
 using System.IO;
 using System.Windows;
+using TormeRio.Common.Constants;
 
 namespace TormeRio.App.Configuration.User.Adapter
 {
@@ -43,7 +44,7 @@ namespace TormeRio.App.Configuration.User.Adapter
         {
             // The fallback only applies when userconfig is null, which happens if the file
             // deserializes to null, for example when it is empty.
-            return userconfig?.Width ?? 300; 
+            return userconfig?.Width ?? ConfigurationConstants.Width; 
         }
 
         private void ParseJson()
@@ -87,14 +88,14 @@ namespace TormeRio.App.Configuration.User.Adapter
                 // restores the window.
                 userconfig.Screensize = Convert.ToInt32(WindowState.Maximized).ToString();
                 userconfig.Comportselected = string.Empty;
-                userconfig.Width = 300;
-                userconfig.Height = 300;
-                userconfig.Left = 100;
-                userconfig.Top = 100;
+                userconfig.Width = ConfigurationConstants.Width;
+                userconfig.Height = ConfigurationConstants.Height;
+                userconfig.Left = ConfigurationConstants.Left;
+                userconfig.Top = ConfigurationConstants.Top;
                 // The default sample-rate index and type are stored as combo-box style indexes
                 // that the rest of the program relies on.
-                userconfig.SelectedIndexSR = 1; // Immediate Set to OFF.
-                userconfig.SelectedIndexSRType = 0; // Immediate Load Select.
+                userconfig.SelectedIndexSR = SampleRateConstants.selectedIndexSR;
+                userconfig.SelectedIndexSRType = SampleRateConstants.selectedIndexSRType;
 
                 string json = JsonConvert.SerializeObject(userconfig);
                 //write string to file
@@ -146,25 +147,25 @@ namespace TormeRio.App.Configuration.User.Adapter
 
         public double GetScreenHeight()
         {
-            return userconfig?.Height ?? 300;
+            return userconfig?.Height ?? ConfigurationConstants.Height;
         }
 
         public double GetScreenTop()
         {
-            return userconfig?.Top ?? 100;
+            return userconfig?.Top ?? ConfigurationConstants.Top;
         }
 
         public double GetScreenLeft()
         {
-            return userconfig?.Left ?? 100;
+            return userconfig?.Left ?? ConfigurationConstants.Left;
         }
         public int GetLastIndexedSR()
         {
-            return userconfig?.SelectedIndexSR ?? 1;
+            return userconfig?.SelectedIndexSR ?? SampleRateConstants.selectedIndexSR;
         }
         public int GetLastIndexedSRType()
         {
-            return userconfig?.SelectedIndexSRType ?? 0;
+            return userconfig?.SelectedIndexSRType ?? SampleRateConstants.selectedIndexSRType;
         }
     }
 }
