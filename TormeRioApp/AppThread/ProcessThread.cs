@@ -53,7 +53,7 @@ namespace TormeRio.App.AppThread
 
         private bool canContinue = true;
 
-        private Thread localThread;
+        private Thread processingThread;
 
         private DataFormatter currentDataFormatter = new DataFormatter();
 
@@ -90,9 +90,9 @@ namespace TormeRio.App.AppThread
             LastChannelData = new SortedDictionary<int, ChannelData>();
             // The worker runs until canContinue is false; as a background thread it does not keep
             // the process alive on exit.
-            localThread = new Thread(ProcessQueue);
-            localThread.IsBackground = true;
-            localThread.Start();
+            processingThread = new Thread(ProcessQueue);
+            processingThread.IsBackground = true;
+            processingThread.Start();
         }
 
         /// <summary>
@@ -307,11 +307,11 @@ namespace TormeRio.App.AppThread
             // Abort runs from the finalizer thread. A ThreadStateException is logged and not
             // rethrown.
             canContinue = false;
-            if (localThread.IsAlive)
+            if (processingThread.IsAlive)
             {
                 try
                 {
-                    localThread.Abort();
+                    processingThread.Abort();
                 }
                 catch (ThreadStateException exception)
                 {

@@ -34,15 +34,15 @@ namespace TormeRio.App.Usercontrol
         private void GridView_AutoGeneratingColumn(object sender, GridViewAutoGeneratingColumnEventArgs e)
         {
             // Every generated column is assumed to be a GridViewDataColumn.
-            GridViewDataColumn c = e.Column as GridViewDataColumn;
-            var t = c.DataMemberBinding;
+            GridViewDataColumn column = e.Column as GridViewDataColumn;
+            var binding = column.DataMemberBinding;
             // && binds tighter than ||. Paths with "Ch" plus a newline before Value or Unit are
             // centred, as is any path with "Alarm". Headers containing "_Unit" also get width 100.
-            if (t.Path.Path.Contains("Ch") &&  t.Path.Path.Contains("\nValue") || t.Path.Path.Contains("Ch") && t.Path.Path.Contains("\nUnit") || t.Path.Path.Contains("Alarm"))
+            if (binding.Path.Path.Contains("Ch") &&  binding.Path.Path.Contains("\nValue") || binding.Path.Path.Contains("Ch") && binding.Path.Path.Contains("\nUnit") || binding.Path.Path.Contains("Alarm"))
             {
-                c.TextAlignment = TextAlignment.Center;
-                if (c.Header.ToString().Contains("_Unit"))
-                    c.Width = 100;
+                column.TextAlignment = TextAlignment.Center;
+                if (column.Header.ToString().Contains("_Unit"))
+                    column.Width = 100;
             }
         }
     }

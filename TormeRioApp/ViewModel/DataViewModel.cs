@@ -102,7 +102,7 @@ namespace TormeRio.App.ViewModel
                 var importedRow = convertColumnsDelegate.EndInvoke(async);
                 SortedDictionary<int, ChannelData> channel = importedRow.GetData;
                 DateTime channelDateTime = importedRow.GetDateTime;
-                //No data to plot then ignore; a row that is not queued no longer counts toward the import
+                //No data to plot then ignore; a row that is not queued is taken off the import count
                 if (channel == null || channel.Count == 0 || !DisplayDataQueue.Push(channelDateTime, channel))
                     Interlocked.Decrement(ref ImportCount);
             }
